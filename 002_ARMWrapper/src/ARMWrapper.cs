@@ -433,6 +433,11 @@ namespace ARMWrapper
         }
 
         // methods
+        public void SetName(string _name)
+        {
+            aCOM.Name = _name;
+        }
+
         public void SetMarkerI(Marker _markerI)
         {
             aCOM.MarkerI = _markerI.ACOM.FullName();
