@@ -5,6 +5,9 @@ using System.Threading;
 using ARMWrapper;
 using Xunit;
 
+// Windows Forms under Mono is not thread-safe: the test classes run one after another.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace SolsaRen.Tests
 {
     public class ARMWrapperTests

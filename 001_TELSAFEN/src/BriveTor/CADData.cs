@@ -75,7 +75,7 @@ namespace BriveTor
     {
         public JointLinearSpring(CADCylindricalJoint _joint)
         {
-            this.parentJoint = _joint;
+            this.cadJoint = _joint;
             this.label = "LinearSpring";
         }
         /// <summary>
@@ -100,15 +100,15 @@ namespace BriveTor
         private void PopulateCADMarker1()
         {
             this.cadMarker1 = new TELSAFEN.CADMarker();
-            cadMarker1.ParentCADAnyPart = parentJoint.CADAnyPart1;
-            cadMarker1.TransMatrixf = parentJoint.CADMarker1.TransMatrixf;
+            cadMarker1.ParentCADAnyPart = cadJoint.CADAnyPart1;
+            cadMarker1.TransMatrixf = cadJoint.CADMarker1.TransMatrixf;
             cadMarker1.PopulateCADItem();
         }
         private void PopulateCADMarker2()
         {
             this.cadMarker2 = new TELSAFEN.CADMarker();
-            cadMarker2.ParentCADAnyPart = parentJoint.CADAnyPart2;
-            cadMarker2.TransMatrixf = parentJoint.CADMarker2.TransMatrixf;
+            cadMarker2.ParentCADAnyPart = cadJoint.CADAnyPart2;
+            cadMarker2.TransMatrixf = cadJoint.CADMarker2.TransMatrixf;
             cadMarker2.PopulateCADItem();
         }
         
@@ -117,17 +117,17 @@ namespace BriveTor
             // Markers are rebuilt on every conversion so they pick up the joint's current marker
             // transforms.
             PopulateCADItem(); //Populate CAD Item just for Conversion
-            // The spring is added through the cylindrical joint's wrap object, so parentJoint must
+            // The spring is added through the cylindrical joint's wrap object, so cadJoint must
             // be a CADCylindricalJoint and already converted; otherwise the cast or WrapObj access
             // fails.
-            wrapObj = ((CADCylindricalJoint)parentJoint).WrapObj.AddForceTorqueGeneral(parentJoint.ParentCADAssembly.WrapObj);
+            forceTorqueGeneral = ((CADCylindricalJoint)cadJoint).WrapObj.AddForceTorqueGeneral(cadJoint.ParentCADAssembly.WrapObj);
             PopulateWrapObject();
         }
         private void PopulateWrapObject()
         {
             // Names follow "<joint>:LinearSpring", with markers "<joint>:LinearSpring:I" and ":J".
-            this.name = this.parentJoint.Name + ":LinearSpring";
-            this.wrapObj.SetName(name);
+            this.name = this.cadJoint.Name + ":LinearSpring";
+            this.forceTorqueGeneral.SetName(name);
             Trace.WriteLine("JointLinearSpring_PopulateWrapObject :" + this.name);
             this.cadMarker1.Name = this.name + ":I";
             this.cadMarker2.Name = this.name + ":J";
@@ -135,10 +135,10 @@ namespace BriveTor
             // after conversion.
             this.cadMarker1.ConvertToARM();
             this.cadMarker2.ConvertToARM();
-            this.wrapObj.SetMarkerI(this.cadMarker1.WrapObj);
-            this.wrapObj.SetMarkerJ(this.cadMarker2.WrapObj);
+            this.forceTorqueGeneral.SetMarkerI(this.cadMarker1.WrapObj);
+            this.forceTorqueGeneral.SetMarkerJ(this.cadMarker2.WrapObj);
             string equation = this.GetEquation();
-            this.wrapObj.SetForcezOnI(equation);
+            this.forceTorqueGeneral.SetForcezOnI(equation);
         }
         #region plot related functions
         
@@ -150,7 +150,7 @@ namespace BriveTor
         internal override Dictionary<double, double> GetPlotData(JointGraphType _jointGraphType, string _valueGraphTypeString)
         {
             Dictionary<double, double> plotData = new Dictionary<double, double>();
-            CADSession currCADSession = this.parentJoint.ParentCADAssembly.CADSession;
+            CADSession currCADSession = this.cadJoint.ParentCADAssembly.CADSession;
             Simulation simulation = currCADSession.CADAssembly.Simulation;
             SimulationSettings simSettings = currCADSession.CADAssembly.SimulationSettings;
 
@@ -193,7 +193,7 @@ namespace BriveTor
         protected override Array GetForceTorqueArrayFromWrapObject(short _iFrame)
         {
             Array forceTorqueArray = new double[6];
-            forceTorqueArray = this.wrapObj.GetForceTorqueData(_iFrame);
+            forceTorqueArray = this.forceTorqueGeneral.GetForceTorqueData(_iFrame);
             return forceTorqueArray;
         }
         #endregion

@@ -59,9 +59,9 @@ namespace BriveTor
 
         private void PopulateWrapObject()
         {
-            // Derived names such as "<joint>:Force:I" keep these markers distinct from the joint's
-            // own markers in the solver model.
-            name = cadJoint.Name + ":Force";
+            // Derived names such as "<joint>:LinearDamper:I" keep these markers distinct from the
+            // joint's own markers and from its Force input in the solver model.
+            name = cadJoint.Name + ":LinearDamper";
             forceTorqueGeneral.SetName(name);
 
             System.Diagnostics.Trace.WriteLine("JointForce_PopulateWrapObject :" + name);

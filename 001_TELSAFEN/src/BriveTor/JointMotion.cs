@@ -229,6 +229,11 @@ namespace BriveTor
 
                     i++;    // Move 'i' by 1
                 }
+
+                // Third child: the custom-trajectory flag that GetInputGraphFromXML reads back.
+                XmlElement _customTrajectoryElement = _doc.CreateElement("IsCustomTrajectory");
+                _customTrajectoryElement.InnerText = this.inputGraph.IsCustomTrajectory ? "1" : "0";  // A value of '0' indicates this is not a custom trajectory
+                _jointValueType.AppendChild(_customTrajectoryElement);
             }
             #endregion      // ============================================================
 
@@ -315,7 +320,7 @@ namespace BriveTor
             }
             #endregion
             // An optional third child carries the custom-trajectory flag, where "0" means not
-            // custom. GetXMLElement never writes this child.
+            // custom. Files written before GetXMLElement wrote it have only two children.
             if (_inputGrapherNode.ChildNodes.Count == 3)    // Only Newly added JointInputs will have this value
             {
                 _isEquationRelativeToCurrentValueString = _inputGrapherNode.ChildNodes[2].InnerText;

@@ -61,14 +61,14 @@ namespace BriveTor
         {
             this.PopulateCADItem();
             // Only cylindrical and revolute joints are handled; any other joint leaves
-            // wrapForceTorque unset and PopulateWrapObject then dereferences it.
+            // forceTorqueGeneral unset and PopulateWrapObject then dereferences it.
             if (this.cadJoint is TELSAFEN.CADCylindricalJoint)
             {
-                wrapForceTorque = ((TELSAFEN.CADCylindricalJoint)this.cadJoint).WrapObj.AddForceTorqueGeneral(this.cadJoint.ParentCADAssembly.WrapObj);
+                forceTorqueGeneral = ((TELSAFEN.CADCylindricalJoint)this.cadJoint).WrapObj.AddForceTorqueGeneral(this.cadJoint.ParentCADAssembly.WrapObj);
             }
             else if (this.cadJoint is TELSAFEN.CADRevoluteJoint)
             {
-                wrapForceTorque = ((TELSAFEN.CADRevoluteJoint)this.cadJoint).WrapObj.AddForceTorqueGeneral(this.cadJoint.ParentCADAssembly.WrapObj);
+                forceTorqueGeneral = ((TELSAFEN.CADRevoluteJoint)this.cadJoint).WrapObj.AddForceTorqueGeneral(this.cadJoint.ParentCADAssembly.WrapObj);
             }
             this.PopulateWrapObject();
         }
@@ -78,7 +78,7 @@ namespace BriveTor
             // The ":RotaryDamper" suffix keeps this item's name apart from the joint it sits on,
             // and the marker names below derive from it.
             name = cadJoint.Name + ":RotaryDamper";
-            wrapForceTorque.SetName(name);
+            forceTorqueGeneral.SetName(name);
 
             System.Diagnostics.Trace.WriteLine("JointRotaryDamper_PopulateWrapObject :" + name);
 
@@ -90,11 +90,11 @@ namespace BriveTor
             cadMarker1.ConvertToARM();
             cadMarker2.ConvertToARM();
 
-            wrapForceTorque.SetMarkerI(cadMarker1.WrapObj);
-            wrapForceTorque.SetMarkerJ(cadMarker2.WrapObj);
+            forceTorqueGeneral.SetMarkerI(cadMarker1.WrapObj);
+            forceTorqueGeneral.SetMarkerJ(cadMarker2.WrapObj);
 
             string equation = GetEquation();
-            wrapForceTorque.SetTorquezOnI(equation);
+            forceTorqueGeneral.SetTorquezOnI(equation);
         }
 
         /// <summary>
@@ -154,7 +154,7 @@ namespace BriveTor
         {
             // This array is replaced by the wrapper's result, so its size has no effect.
             System.Array temp = new double[6];
-            temp = this.wrapForceTorque.GetForceTorqueData(_iFrame);
+            temp = this.forceTorqueGeneral.GetForceTorqueData(_iFrame);
             return temp;
         }
     }

@@ -25,7 +25,7 @@ namespace BriveTor
         public override string GetEquation()
         {
             double offset_Radian = TELSAFEN.CADSession.ConvertDegreeToRadians(offset);
-            double m_value_Radian = TELSAFEN.CADSession.ConvertDegreeToRadians(m_value);
+            double m_value_Radian = m_value;
             string equation = TELSAFEN.CADSession.GetValidString(m_value_Radian) + "*(angleIJz(self) - " + TELSAFEN.CADSession.GetValidString(offset_Radian) + ")";
             return equation;
         }
@@ -59,14 +59,14 @@ namespace BriveTor
         {
             this.PopulateCADItem();
             // Only cylindrical and revolute joints create the torque item; for any other joint
-            // wrapForceTorque stays unset.
+            // forceTorqueGeneral stays unset.
             if (this.cadJoint is TELSAFEN.CADCylindricalJoint)
             {
-                wrapForceTorque = ((TELSAFEN.CADCylindricalJoint)this.cadJoint).WrapObj.AddForceTorqueGeneral(this.cadJoint.ParentCADAssembly.WrapObj);
+                forceTorqueGeneral = ((TELSAFEN.CADCylindricalJoint)this.cadJoint).WrapObj.AddForceTorqueGeneral(this.cadJoint.ParentCADAssembly.WrapObj);
             }
             else if (this.cadJoint is TELSAFEN.CADRevoluteJoint)
             {
-                wrapForceTorque = ((TELSAFEN.CADRevoluteJoint)this.cadJoint).WrapObj.AddForceTorqueGeneral(this.cadJoint.ParentCADAssembly.WrapObj);
+                forceTorqueGeneral = ((TELSAFEN.CADRevoluteJoint)this.cadJoint).WrapObj.AddForceTorqueGeneral(this.cadJoint.ParentCADAssembly.WrapObj);
             }
 
             this.PopulateWrapObject();
@@ -77,7 +77,7 @@ namespace BriveTor
             // The ":RotarySpring" suffix sets this item's name, and the ":I" and ":J" marker names
             // are derived from it.
             name = cadJoint.Name + ":RotarySpring";
-            wrapForceTorque.SetName(name);
+            forceTorqueGeneral.SetName(name);
 
             System.Diagnostics.Trace.WriteLine("JointRotarySpring_PopulateWrapObject :" + name);
 
@@ -87,11 +87,11 @@ namespace BriveTor
             cadMarker1.ConvertToARM();
             cadMarker2.ConvertToARM();
 
-            wrapForceTorque.SetMarkerI(cadMarker1.WrapObj);
-            wrapForceTorque.SetMarkerJ(cadMarker2.WrapObj);
+            forceTorqueGeneral.SetMarkerI(cadMarker1.WrapObj);
+            forceTorqueGeneral.SetMarkerJ(cadMarker2.WrapObj);
 
             string equation = GetEquation();
-            wrapForceTorque.SetTorquezOnI(equation);
+            forceTorqueGeneral.SetTorquezOnI(equation);
 
         }
 
@@ -151,7 +151,7 @@ namespace BriveTor
         protected override Array GetForceTorqueArrayFromWrapObject(short _iFrame)
         {
             System.Array temp = new double[6];
-            temp = this.wrapForceTorque.GetForceTorqueData(_iFrame);
+            temp = this.forceTorqueGeneral.GetForceTorqueData(_iFrame);
             return temp;
         }
     }

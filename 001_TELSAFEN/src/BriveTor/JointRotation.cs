@@ -224,6 +224,7 @@ namespace BriveTor {
                 if(i == size - 1){ 
                     t = (inputGraph.PlotPoints[i].X + 1000).ToString();
                     equationPart1 = equationPart2;
+                    valid_string1 = valid_string2;
                     equation = equation + "(((1/pi)*(arctan(" + m + "*(time - " + equationPart1 + ")) - arctan(" + m + "*(time - " + t + "))))*(((" + valid_string2 + " - " + valid_string1 + ")/(" + t + " - " + equationPart1 + "))*(time - " + equationPart1 + ") + " + valid_string1 + "))";
                     equation += ")*pi/180.0d)";
                 }

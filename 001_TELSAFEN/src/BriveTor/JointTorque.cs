@@ -52,12 +52,12 @@ namespace BriveTor
                     equationStr = TELSAFEN.CADSession.GetValidString(m_value);
                     break;
 
-                // Amplitude and offset are entered in degrees and converted to radians; frequency
-                // is used as given. For amplitude 90, frequency 2 and offset 0 the text is about
-                // "1.5708*sin(2*pi*2*time-0)".
+                // Amplitude (N.m) and frequency are used as given; offset is entered in degrees and
+                // converted to radians. For amplitude 90, frequency 2 and offset 0 the text is
+                // "90*sin(2*pi*2*time-0)".
                 case JointInputValueType.Periodic:
                     {
-                         amplitudeRad = TELSAFEN.CADSession.ConvertDegreeToRadians(this.amplitude);
+                         amplitudeRad = this.amplitude;
                          offsetRad = TELSAFEN.CADSession.ConvertDegreeToRadians(this.offset);
 
                           equationStr = TELSAFEN.CADSession.GetValidString(amplitudeRad) + "*sin(2*pi*" 

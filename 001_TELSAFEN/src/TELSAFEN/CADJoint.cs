@@ -11,11 +11,11 @@ using ZedGraph;
 
 using System.Collections.Generic;
 
-using ARMGeometry;
+using Geometry = SpaceClaim.Api.V9.Geometry.Geometry;
 
 using BriveTor;
-using TreeNode = BriveTor.TreeNode;
-using RelativeConstraint = BriveTor.RelativeConstraint;
+using Point = SpaceClaim.Api.V9.Geometry.Point;
+using Line = SpaceClaim.Api.V9.Geometry.Line;
 
 namespace TELSAFEN
 {
@@ -686,6 +686,11 @@ namespace TELSAFEN
                         _entity = GeometryType.Circle;
 
                     }   
+                    else if (curve is PointCurve)
+                    {
+                        frame = GetFrameFromPoint(((PointCurve)curve).Point);
+                        _entity = GeometryType.Point;
+                    }
                 }
 
                 // get the surface transmatrix of the selected face

@@ -166,7 +166,7 @@ namespace TELSAFEN
             wrapObj.SetMarkerJ(cadMarker2.WrapObj);
         }
         
-        private Array GetForceTorqueArrayFromWrapObject(short _iFrame)
+        protected override Array GetForceTorqueArrayFromWrapObject(short _iFrame)
         {
             Array forceTorqueArray = new double[6];
             forceTorqueArray = wrapObj.GetForceTorqueData(_iFrame);            

@@ -207,8 +207,9 @@ namespace TELSAFEN
             Array arrayMFf = GetPartOriginTransformationF();
             wrapObj.SetMFf(arrayMFf);
             cadOriginMarker.ConvertToARM();
-            // Both velocities are scaled by pi/180, so 90 becomes about 1.5708.
-            wrapObj.SetInitialVelocity(new double[3] { initialVelocity.X * Math.PI / 180, initialVelocity.Y * Math.PI / 180, initialVelocity.Z * Math.PI / 180 });//initial velocity of DOF
+            // The linear velocity (m/s) is passed as given; the angular one is scaled by pi/180,
+            // so 90 becomes about 1.5708.
+            wrapObj.SetInitialVelocity(new double[3] { initialVelocity.X, initialVelocity.Y, initialVelocity.Z });//initial velocity of DOF
             wrapObj.SetInitialAngularVelocity(new double[3] { initialAngularVelocity.X * Math.PI / 180, initialAngularVelocity.Y * Math.PI / 180, initialAngularVelocity.Z * Math.PI / 180 });//initial velocity of DOF
             this.cadMassMarker.ConvertToARM();
 

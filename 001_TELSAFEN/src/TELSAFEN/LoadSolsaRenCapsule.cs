@@ -7,6 +7,7 @@ using SpaceClaim.Api.V9.Extensibility;
 using System.Windows.Forms;
 using System.Drawing;
 using ARMWrapper;
+using Part = SpaceClaim.Api.V9.Part;
 using System.Diagnostics;
 using System.IO;
 
@@ -88,7 +89,7 @@ namespace TELSAFEN
 
             // If the license check fails, nothing is loaded and FirstTime stays true, so the next
             // click tries again.
-            if (licenseManager.CheckLicense())
+            if (licenseManager.CheckLicense() && CheckValidAssembly())
             {
                 try
                 {
@@ -151,6 +152,8 @@ namespace TELSAFEN
 
         private void LoadSolsaRen()
         {
+            if (!CheckValidAssembly())
+                return;
 
             try
             {

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using ARMWrap;
+using ARMWrapper;
 using SpaceClaim.Api.V9;
 
 namespace TELSAFEN

@@ -311,9 +311,8 @@ namespace TELSAFEN
         }
 
         /// <summary>
-        /// Not random: it cycles through the list in order. The index wraps to 0 when it reaches
-        /// 19, so the 20th colour (Violet) is never returned. Gray is returned if the index is 20
-        /// or more.
+        /// Not random: it cycles through the list in order. The index wraps to 0 after the 20th
+        /// colour (Violet). Gray is returned if the index is 20 or more.
         /// </summary>
         public static System.Drawing.Color GetRandomColor()
         {
@@ -324,7 +323,7 @@ namespace TELSAFEN
                 color = colorList[colorIndex];
                 colorIndex += 1;
 
-                if (colorIndex == 19)
+                if (colorIndex == 20)
                 {
                     colorIndex = 0;
                 }

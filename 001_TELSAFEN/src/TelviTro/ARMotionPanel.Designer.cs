@@ -299,6 +299,7 @@ namespace TelviTro
             this.propertyGrid1.Size = new System.Drawing.Size(236, 142);
             this.propertyGrid1.TabIndex = 8;
             this.propertyGrid1.ToolbarVisible = false;
+            this.propertyGrid1.PropertyValueChanged += new System.Windows.Forms.PropertyValueChangedEventHandler(this.propertyGrid1_PropertyValueChanged);
             // 
             // panel1
             // 

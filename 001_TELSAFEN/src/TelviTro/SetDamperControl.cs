@@ -7,6 +7,7 @@ namespace TelviTro {
     using ARMWrapper;
     using TELSAFEN;
     using ZedGraph;
+    using Label = System.Windows.Forms.Label;
 
 
     /// <summary>

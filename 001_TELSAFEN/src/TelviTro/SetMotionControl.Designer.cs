@@ -751,6 +751,7 @@ namespace TelviTro
 
                         jointInput.Equation = txtEquation.Text.Trim();
                         jointInput.JointInputEquationType = jointInputEquationType;
+                        jointInput.IsEquationRelativeToCurrentValue = radEquationRelative.Checked;
                         break;
 
                     case JointInputValueType.InputGrapher:
