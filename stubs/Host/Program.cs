@@ -121,9 +121,14 @@ namespace Host
             if (page != null)
             {
                 ((Window)page.Tag).Document.Close();
+                // Show the window the stand-in made active before the closed page goes.
+                TabPage next = tabs.TabPages.Cast<TabPage>().FirstOrDefault(p => p.Tag == Window.ActiveWindow);
+                if (next != null)
+                {
+                    tabs.SelectedTab = next;
+                }
                 tabs.TabPages.Remove(page);
                 page.Dispose();
-                (tabs.SelectedTab?.Tag as Window)?.Activate();
             }
         }
 
@@ -193,7 +198,7 @@ namespace Host
             g.DrawString("Selected: " + (selection.Count == 0 ? "nothing" : string.Join(", ", selection.Select(i => Owner(i)?.Name ?? "main part"))), Font, Brushes.Red, 4, y);
             y += Font.Height + 10;
 
-            float span = Math.Max(Math.Max(extent.Width, extent.Height), 0.05f) * 1.2f;
+            float span = Math.Max(Math.Max(extent.Width, extent.Height), 0.5f) * 1.2f;
             float scale = Math.Min(Width, Height - y) / span;
             PointF centre = new PointF(Width / 2f, (y + Height) / 2f);
             Func<Point, PointF> map = p => new PointF(
