@@ -199,6 +199,9 @@ namespace TELSAFEN
             Window window = Window.ActiveWindow;
             ShowMarkerTool tool = new ShowMarkerTool();
             window.SetTool(tool);
+            // Markers are refreshed first so they are shown where the parts are now.
+            cadMarker1.Update();
+            cadMarker2.Update();
             tool.ShowMarkers(cadMarker1.TransMatrixF, cadMarker2.TransMatrixF, TELSAFENGlobal.ActiveCADSession.CADAssembly.MarkerSize);
 
             List<IDocObject> selection = new List<IDocObject>();

@@ -212,6 +212,7 @@ namespace TelviTro
                 }
                 catch { }
             }
+            timer.Stop();
             browserTree.Nodes.Clear();
             simulationTranscript.Visible = false;
             EnableAllControls(false);
