@@ -215,10 +215,11 @@ namespace TELSAFEN
                     _COG = this.parentCADPart.CADInstance.Placement.Inverse * _COGW;
                     _cgVector = new ARMVector(Math.Round(_COG.X, 6), Math.Round(_COG.Y, 6), Math.Round(_COG.Z, 6));
                     // The marker frame is a pure translation to the center of gravity, so the
-                    // inertia is taken about the center of gravity along the part axes.
+                    // inertia is taken about the center of gravity along the part axes; the mass
+                    // properties are in world coordinates, so the frame is placed in the world.
                     this.transMatrixf = Matrix.CreateTranslation(_COG.Vector);
 
-                    Frame _frame = TELSAFENGlobal.GetFrameFromMatrix(transMatrixf);
+                    Frame _frame = TELSAFENGlobal.GetFrameFromMatrix(this.parentCADPart.CADInstance.Placement * transMatrixf);
                     _tensor = _massProperties.GetInertiaTensor(_frame);
                     double _Ixx = _tensor[0, 0], _Iyy = _tensor[1, 1], _Izz = _tensor[2, 2], _Ixy = _tensor[0, 1], _Ixz = _tensor[0, 2], _Iyz = _tensor[1, 2];
                     _inertiaTensor = new ARMInertiaTensor(_Ixx, _Iyy, _Izz, _Ixy, _Ixz, _Iyz);

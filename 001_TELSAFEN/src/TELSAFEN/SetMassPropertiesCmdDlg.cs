@@ -206,7 +206,7 @@ namespace TELSAFEN
 
         /// <summary>
         /// The Manual flag is saved first and saved in both modes. When it is off, the marker's
-        /// mass, centre of mass and inertia are not written at all.
+        /// mass, centre of mass and inertia are computed again from the design.
         /// </summary>
         private void cmdOK_Click(object sender, EventArgs e)
         {
@@ -223,6 +223,10 @@ namespace TELSAFEN
                 this.cadPart.CADMassMarker.InertiaTensor.Ixy = Convert.ToDouble(this.txtIxy.Text);
                 this.cadPart.CADMassMarker.InertiaTensor.Iyz = Convert.ToDouble(this.txtIyz.Text);
                 this.cadPart.CADMassMarker.InertiaTensor.Ixz = Convert.ToDouble(this.txtIxz.Text);
+            }
+            else
+            {
+                this.cadPart.CADMassMarker.PopulateCADItem();
             }
             // Entered values are stored without unit conversion: m/s for linear velocity and deg/s
             // for angular velocity, as the labels show.
