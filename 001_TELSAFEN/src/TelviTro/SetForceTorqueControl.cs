@@ -146,7 +146,7 @@ namespace TelviTro
 
         private void txtAmplitude_TextChanged(object sender, EventArgs e)
         {
-            ValidateAmplitude();
+            ValidatePeriodicValues();
         }
 
         private void ValidateAmplitude()
@@ -156,7 +156,7 @@ namespace TelviTro
 
         private void txtFrequency_TextChanged(object sender, EventArgs e)
         {
-            ValidateFrequency();
+            ValidatePeriodicValues();
         }
 
         private void ValidateFrequency()
@@ -166,7 +166,7 @@ namespace TelviTro
 
         private void txtOffset_TextChanged(object sender, EventArgs e)
         {
-            ValidateOffset();
+            ValidatePeriodicValues();
         }
 
         private void ValidateOffset()
@@ -179,11 +179,15 @@ namespace TelviTro
             ValidateAmplitude();
             ValidateFrequency();
             ValidateOffset();
+            // Each call above sets the buttons from its own box; they stay enabled only if all three parse.
+            bool valid = CADSession.ValidateDoubleInput(txtAmplitude.Text) && CADSession.ValidateDoubleInput(txtFrequency.Text);
+            cmdApply.Enabled &= valid;
+            cmdOK.Enabled &= valid;
         }
 
         /// <summary>
-        /// Each call sets the buttons from this box alone, so the last box checked decides. In
-        /// ValidatePeriodicValues that is the offset.
+        /// Each call sets the buttons from this box alone; ValidatePeriodicValues then keeps them
+        /// enabled only if all its boxes parse.
         /// </summary>
         private void ValidateValue(TextBox _txtBox)
         {

@@ -580,7 +580,7 @@ namespace TelviTro
 
         private void txtAmplitude_TextChanged(object sender, EventArgs e)
         {
-            ValidateAmplitude();
+            ValidatePeriodicValues();
         }
 
         private void ValidateAmplitude()
@@ -590,7 +590,7 @@ namespace TelviTro
 
         private void txtFrequency_TextChanged(object sender, EventArgs e)
         {
-            ValidateFrequency();
+            ValidatePeriodicValues();
         }
 
         private void ValidateFrequency()
@@ -600,7 +600,7 @@ namespace TelviTro
 
         private void txtOffset_TextChanged(object sender, EventArgs e)
         {
-            ValidateOffset();
+            ValidatePeriodicValues();
         }
 
         private void ValidateOffset()
@@ -613,6 +613,10 @@ namespace TelviTro
             ValidateAmplitude();
             ValidateFrequency();
             ValidateOffset();
+            // Each call above sets the buttons from its own box; they stay enabled only if all three parse.
+            bool valid = CADSession.ValidateDoubleInput(txtAmplitude.Text) && CADSession.ValidateDoubleInput(txtFrequency.Text);
+            cmdApply.Enabled &= valid;
+            cmdOK.Enabled &= valid;
         }
 
         private void ValidateValue(TextBox _txtBox)

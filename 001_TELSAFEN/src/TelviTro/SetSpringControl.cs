@@ -78,7 +78,7 @@ namespace TelviTro {
         }
 
         private void txtStiffness_TextChanged(object sender, EventArgs e) {
-            ValidateStiffness();
+            ValidateAllFields();
         }
 
         /// <summary>
@@ -98,7 +98,7 @@ namespace TelviTro {
         }
 
         private void txtFreeLength_TextChanged(object sender, EventArgs e) {
-            ValidateFreeLength();
+            ValidateAllFields();
         }
 
         private void ValidateFreeLength() {
@@ -156,6 +156,10 @@ namespace TelviTro {
         private void ValidateAllFields() {
             ValidateStiffness();
             ValidateFreeLength();
+            // The free length set the buttons last; they stay enabled only if the stiffness passes too.
+            bool valid = CADSession.ValidatePositiveDoubleInput(txtStiffness.Text);
+            cmdApply.Enabled &= valid;
+            cmdOK.Enabled &= valid;
         }
 
         /// <summary>
