@@ -290,7 +290,8 @@ namespace TELSAFEN
         {
             //Step1. Generate points
             Dictionary<double, double> resultDict = new Dictionary<double, double>();
-            CADSession cadSession = TELSAFENGlobal.ActiveCADSession;
+            // The run read is the one of this marker's own design, which need not be the active one.
+            CADSession cadSession = parentCADAnyPart is CADPart ? ((CADPart)parentCADAnyPart).ParentCADAssembly.CADSession : ((CADAssembly)parentCADAnyPart).CADSession;
             BriveTor.Simulation simulation = cadSession.CADAssembly.Simulation;
             BriveTor.SimulationSettings simulationSettings = cadSession.CADAssembly.SimulationSettings;
 
