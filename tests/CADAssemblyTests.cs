@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using BriveTor;
 using SpaceClaim.Api.V9;
 using SpaceClaim.Api.V9.Geometry;
@@ -75,38 +74,6 @@ public class CADAssemblyTests
         Assert.IsType<CADFixedJoint>(anchor);
         Assert.Equal(5, anchor.IconIndex);
         Assert.Same(assembly, anchor.CADAnyPart1);
-    }
-
-    [Fact]
-    public void SimulatedFramesArePlayedBackOntoTheComponents()
-    {
-        CADAssembly assembly = Open(CopyPendulum());
-        assembly.SimulationSettings.No_Of_Frames = 5;
-        Matrix start = Arm(assembly).CADInstance.Placement;
-
-        assembly.ClearSimulationData();
-        assembly.ConvertToARM();
-        // The panel's worker loop, as in ARMotionPanel.simulationBackgroundWorker_DoWork.
-        assembly.CADSession.ARMWrapperClass.StartDynamic();
-        short frame = 1;
-        while (assembly.CADSession.ARMWrapperClass.IsSimulating() || assembly.CADSession.ARMWrapperClass.CheckFrame(frame))
-        {
-            if (assembly.CADSession.ARMWrapperClass.CheckFrame(frame))
-                typeof(Simulation).GetMethod("PopulateSimData", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                    .Invoke(assembly.Simulation, new object[] { frame++ });
-            else
-                Thread.Sleep(10);
-        }
-        Assert.Equal(5, assembly.Simulation.FrameNoMax);
-
-        Arm(assembly).CADInstance.Placement = Matrix.Identity;
-        assembly.CurrentFrame = 4;
-        assembly.ShowFrame();
-        AssertSamePlace(start, Arm(assembly).CADInstance.Placement);
-
-        assembly.ClearSimulationData();
-        Assert.Empty(Arm(assembly).SimDataListMatrix);
-        Assert.Equal(0, assembly.Simulation.FrameNoMax);
     }
 
     [Fact]

@@ -650,8 +650,9 @@ namespace TelviTro
                 int millisecondsSleep = 100;
 
                 // Frames are polled in order from 1. If a frame is not ready while the solver
-                // still runs, the loop sleeps 100 ms. It ends only when the next frame is missing
-                // and IsSimulating reports false, or when cancellation is requested. Example: a
+                // still runs, the loop sleeps 100 ms. It ends only when the next frame is still
+                // missing after IsSimulating reports false (the run may store its last frames
+                // between the two calls), or when cancellation is requested. Example: a
                 // run that produced 50 frames exits after CheckFrame(51) fails with the solver
                 // stopped.
                 while (isNotdone && !simulationBackgroundWorker.CancellationPending)
@@ -667,7 +668,7 @@ namespace TelviTro
                         {
                             Thread.Sleep(millisecondsSleep);
                         }
-                        else
+                        else if (!arm2Simulation.CheckFrame((short)arm2cFrame))
                         {
                             isNotdone = false;
                         }
