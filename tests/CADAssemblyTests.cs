@@ -77,32 +77,6 @@ public class CADAssemblyTests
     }
 
     [Fact]
-    public void AssemblyStatesStepBackAndForth()
-    {
-        CADAssembly assembly = Open(CopyPendulum());
-        Matrix start = Arm(assembly).CADInstance.Placement;
-        Matrix swung = Matrix.CreateTranslation(Vector.Create(0.1, 0.4, 0));
-        assembly.ConvertToARM();
-        // A run whose single frame left the arm swung.
-        foreach (CADPart part in assembly.PartsList)
-            part.SimDataListMatrix.Add(part == Arm(assembly) ? swung : part.CADInstance.Placement);
-        assembly.Simulation.FrameNoMax = 1;
-
-        assembly.AddAssemblyState();
-        Assert.Equal(2, assembly.GetAssemblyStateListCount());
-        Assert.Equal(1, assembly.AssemblyStateIndex);
-
-        assembly.UpdateAssemblyState(-1);
-        Assert.Equal(0, assembly.AssemblyStateIndex);
-        AssertSamePlace(start, Arm(assembly).CADInstance.Placement);
-
-        assembly.UpdateAssemblyState(1);
-        AssertSamePlace(swung, Arm(assembly).CADInstance.Placement);
-        assembly.UpdateAssemblyState(1);
-        Assert.Equal(1, assembly.AssemblyStateIndex);
-    }
-
-    [Fact]
     public void ExitPutsPlacementsAndOnlyTheConditionsItSwitchedOffBack()
     {
         CADAssembly assembly = Open(CopyPendulum());

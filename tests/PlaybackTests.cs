@@ -122,6 +122,23 @@ public class PlaybackTests
     }
 
     [Fact]
+    public void AssemblyStatesStepBetweenBeforeAndAfterTheRun()
+    {
+        Simulate(3);
+        Matrix start = Arm.CADInstance.Placement;
+        GiveArmAPosePerFrame();
+
+        Click("cmdPlayFF");
+        Click("cmdPreviousAssemblyState");
+        Assert.Equal(start, Arm.CADInstance.Placement);
+        Assert.False(Behind.Field<ToolStripButton>(MotionPanel, "cmdPreviousAssemblyState").Enabled);
+        Assert.False(Behind.Field<ToolStripButton>(MotionPanel, "cmdPlayF").Enabled);
+        Click("cmdNextAssemblyState");
+        Assert.Equal(2.0, Arm.CADInstance.Placement[0, 3], 9);
+        Assert.False(Behind.Field<ToolStripButton>(MotionPanel, "cmdNextAssemblyState").Enabled);
+    }
+
+    [Fact]
     public void AnEnabledTraceIsDrawnInItsColourDuringPlayback()
     {
         Simulate(5);
