@@ -21,13 +21,19 @@ static class Behind
     /// <summary>A sample design from stubs/designs, or the given XML, in a fresh folder and a new active window.</summary>
     public static Document Open(string sampleOrXml)
     {
+        Window window = Window.Create(Document.Open(Copy(sampleOrXml)));
+        window.Activate();
+        return window.Document;
+    }
+
+    /// <summary>The design file written in a fresh folder, so motion data saved beside it stays out of the tree.</summary>
+    public static string Copy(string sampleOrXml)
+    {
         string xml = sampleOrXml.StartsWith("<") ? sampleOrXml : File.ReadAllText(Sample(sampleOrXml));
         string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "design.xml");
         Directory.CreateDirectory(Path.GetDirectoryName(path));
         File.WriteAllText(path, xml);
-        Window window = Window.Create(Document.Open(path));
-        window.Activate();
-        return window.Document;
+        return path;
     }
 
     public static string Sample(string name)

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using BriveTor;
 using SpaceClaim.Api.V9;
@@ -27,18 +26,6 @@ public class CADAssemblyTests
         return assembly;
     }
 
-    /// <summary>A copy in a fresh folder, so motion data saved beside it stays out of the tree.</summary>
-    static string CopyPendulum()
-    {
-        string dir = AppDomain.CurrentDomain.BaseDirectory;
-        while (!File.Exists(Path.Combine(dir, "stubs", "designs", "pendulum.xml")))
-            dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
-        string copy = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "pendulum.xml");
-        Directory.CreateDirectory(Path.GetDirectoryName(copy));
-        File.Copy(Path.Combine(dir, "stubs", "designs", "pendulum.xml"), copy);
-        return copy;
-    }
-
     static CADPart Arm(CADAssembly assembly)
     {
         return assembly.PartsList.Single(p => p.Name == "Arm");
@@ -54,7 +41,7 @@ public class CADAssemblyTests
     [Fact]
     public void AlignedCylindersBecomeACylindricalJointOnTheirAxis()
     {
-        CADAssembly assembly = Open(CopyPendulum());
+        CADAssembly assembly = Open(Behind.Copy("pendulum.xml"));
 
         Assert.Equal(new[] { "Bracket", "Arm" }, assembly.PartsList.Select(p => p.Name));
         CADCylindricalJoint pivot = Assert.IsType<CADCylindricalJoint>(assembly.JointsList.Single(j => j.Name == "Pivot"));
@@ -79,7 +66,7 @@ public class CADAssemblyTests
     [Fact]
     public void ExitPutsPlacementsAndOnlyTheConditionsItSwitchedOffBack()
     {
-        CADAssembly assembly = Open(CopyPendulum());
+        CADAssembly assembly = Open(Behind.Copy("pendulum.xml"));
         MatingCondition anchor = assembly.CADInstance.MatingConditions.Single(c => c.Name == "Anchor");
         MatingCondition pivot = assembly.CADInstance.MatingConditions.Single(c => c.Name == "Pivot");
         anchor.IsEnabled = false;
@@ -100,7 +87,7 @@ public class CADAssemblyTests
     [Fact]
     public void SavedJointInputsAreReadBackBySessionOnTheDesign()
     {
-        string design = CopyPendulum();
+        string design = Behind.Copy("pendulum.xml");
         CADAssembly assembly = Open(design);
         CADCylindricalJoint pivot = (CADCylindricalJoint)assembly.JointsList.Single(j => j.Name == "Pivot");
         pivot.JointRotation.IsEnabled = true;

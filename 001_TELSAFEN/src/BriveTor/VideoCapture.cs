@@ -37,7 +37,7 @@ public class VideoCapture
 
     BinaryWriter writer;
     VideoCodec codec;
-    int width, height, frameCount, maxChunkSize;
+    int width, height, maxChunkSize;
     List<int> chunkOffsets = new List<int>();
     List<int> chunkSizes = new List<int>();
 
@@ -46,11 +46,6 @@ public class VideoCapture
         codec = _codec;
         writer = new BinaryWriter(File.Create(_filePath));
         writer.Write(new byte[HeaderSize]);
-    }
-
-    public int FrameCount
-    {
-        get { return frameCount; }
     }
 
     /// <summary>
@@ -72,7 +67,7 @@ public class VideoCapture
 
     public void AddFrame(Bitmap _image)
     {
-        if (frameCount == 0)
+        if (chunkOffsets.Count == 0)
         {
             width = _image.Width;
             height = _image.Height;
@@ -99,7 +94,6 @@ public class VideoCapture
 
         if (data.Length > maxChunkSize)
             maxChunkSize = data.Length;
-        frameCount++;
     }
 
     /// <summary>
@@ -107,6 +101,7 @@ public class VideoCapture
     /// </summary>
     public int Stop()
     {
+        int frameCount = chunkOffsets.Count;
         int moviEnd = (int)writer.BaseStream.Position;
         writer.Write(FourCC("idx1"));
         writer.Write(frameCount * 16);

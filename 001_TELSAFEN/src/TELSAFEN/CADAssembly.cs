@@ -648,11 +648,16 @@ namespace TELSAFEN
                 return;
 
             assemblyStateIndex = index;
-            foreach (KeyValuePair<CADPart, Matrix> placement in assemblyStateList[index].PartPlacementDictionary)
+            PutBackAssemblyState(assemblyStateList[index]);
+            stateBeforePlayback = null;
+        }
+
+        private static void PutBackAssemblyState(CADAssemblyState _state)
+        {
+            foreach (KeyValuePair<CADPart, Matrix> placement in _state.PartPlacementDictionary)
             {
                 placement.Key.CADInstance.Placement = placement.Value;
             }
-            stateBeforePlayback = null;
         }
 
         public int GetAssemblyStateListCount()
@@ -694,10 +699,7 @@ namespace TELSAFEN
             StopRecording();
             if (stateBeforePlayback != null)
             {
-                foreach (KeyValuePair<CADPart, Matrix> placement in stateBeforePlayback.PartPlacementDictionary)
-                {
-                    placement.Key.CADInstance.Placement = placement.Value;
-                }
+                PutBackAssemblyState(stateBeforePlayback);
                 stateBeforePlayback = null;
             }
             CheckAndEnableConstraints(true);
