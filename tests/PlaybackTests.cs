@@ -64,7 +64,8 @@ public class PlaybackTests
     {
         Simulate(20);
 
-        Assert.Contains("Dynamic run: 20 frames", Transcript());
+        Assert.Contains(Transcript().Split('\n'), line => line.StartsWith("Dynamic run: 20 frames") && line.TrimEnd('\r').EndsWith(" s"));
+        Assert.Contains(Transcript().Split('\n'), line => line.TrimEnd('\r') == "20 frames stored");
         Assert.Contains("Wrapping Up", Transcript());
         Assert.Contains("Simulation Complete", Transcript());
         Assert.Equal(20, Assembly.Simulation.FrameNoMax);

@@ -66,7 +66,7 @@ namespace COMCADSM11
                 frames = NumberOfFrames;
                 foreach (CSMItem item in items)
                     item.ClearFrames();
-                messages.Append(string.Format(CultureInfo.InvariantCulture, "{0} run: {1} frames, time {2} to {3} s{4}",
+                messages.Append(string.Format(CultureInfo.InvariantCulture, "{4}{0} run: {1} frames, time {2} to {3} s",
                     _kind, frames, TimeStart, TimeEnd, Environment.NewLine));
             }
             Thread worker = new Thread(() => Run(frames));
@@ -90,7 +90,7 @@ namespace COMCADSM11
             }
             lock (Gate)
             {
-                messages.Append(string.Format(CultureInfo.InvariantCulture, "{0} frames stored{1}Elapsed time: {2:0.000} s{1}",
+                messages.Append(string.Format(CultureInfo.InvariantCulture, "{1}{0} frames stored{1}Elapsed time: {2:0.000} s",
                     _frames, Environment.NewLine, watch.Elapsed.TotalSeconds));
                 simulating = false;
             }
