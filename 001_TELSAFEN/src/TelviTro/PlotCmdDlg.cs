@@ -501,7 +501,7 @@ namespace TelviTro
 
 			// AxisChange rescales the axes to the new data before the repaint.
 			zg1.AxisChange();
-			this.Refresh();
+			zg1.Refresh();
 		}
 
 		internal void RemoveGraph(GraphPlot _graphPlot)
@@ -516,7 +516,7 @@ namespace TelviTro
 			plotCurveDictionary.Remove(_graphPlot);
 
 			zg1.AxisChange();
-			this.Refresh();
+			zg1.Refresh();
 		}
 
 		/// <summary>
@@ -595,7 +595,7 @@ namespace TelviTro
 					plotCurveDictionary.Add(_graphPlot, myCurve);
 
 					zg1.AxisChange();
-					this.Refresh();
+					zg1.Refresh();
 				}
 			}
 			catch
