@@ -43,6 +43,18 @@ public class PlotTests
         return Behind.Field<ZedGraphControl>(dialog, "zg1").GraphPane.CurveList.Single(c => c.Label.Text == name);
     }
 
+    /// <summary>Whether the graph control repaints itself while the action runs (issue 12: the dialog's own repaint left it stale).</summary>
+    static bool Repaints(PlotCmdDlg dialog, Action action)
+    {
+        ZedGraphControl graph = Behind.Field<ZedGraphControl>(dialog, "zg1");
+        bool painted = false;
+        PaintEventHandler paint = (s, e) => painted = true;
+        graph.Paint += paint;
+        action();
+        graph.Paint -= paint;
+        return painted;
+    }
+
     static string Points(CurveItem curve)
     {
         return string.Join(" ", Enumerable.Range(0, curve.Points.Count).Select(i => curve.Points[i].X + ":" + curve.Points[i].Y));
@@ -72,7 +84,7 @@ public class PlotTests
         ((CADCylindricalJoint)session.CADAssembly.JointsList.Single(j => j.Name == "Pivot")).JointRotation.IsEnabled = true;
         PlotCmdDlg dialog = SimulateAndPlot(session);
 
-        Click(dialog, "Components", "Arm", "Origin", "Position", "Y");
+        Assert.True(Repaints(dialog, () => Click(dialog, "Components", "Arm", "Origin", "Position", "Y")));
         Click(dialog, "Joints", "Anchor", "Force", "X");
         Click(dialog, "Joints", "Pivot", "Rotation", "TorqueZ");
         Assert.Equal("0:0.45 0.25:0.45 0.5:0.45 0.75:0.45 1:0.45", Points(Curve(dialog, "Arm:Position:Y")));
@@ -83,7 +95,7 @@ public class PlotTests
         PropertyGrid grid = Behind.Field<PropertyGrid>(dialog, "propertyGrid1");
         GridItem color = grid.SelectedGridItem.Parent.GridItems.Cast<GridItem>().Single(g => g.Label == "Color");
         object[] entry = { "Blue", null };
-        Assert.True((bool)color.GetType().GetMethod("SetValue", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(color, entry));
+        Assert.True(Repaints(dialog, () => Assert.True((bool)color.GetType().GetMethod("SetValue", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(color, entry))));
         Assert.Equal(Color.Blue.ToArgb(), Curve(dialog, "Pivot:Rotation:Rotation:Torque:Z").Color.ToArgb());
 
         string csv = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".csv");
@@ -102,7 +114,7 @@ public class PlotTests
 
         PlotCmdDlg dialog = SimulateAndPlot(session);
         Click(dialog, "Components", "Arm", "CG", "Velocity", "Magnitude");
-        Click(dialog, "Components", "Arm", "CG", "Velocity", "Magnitude");
+        Assert.True(Repaints(dialog, () => Click(dialog, "Components", "Arm", "CG", "Velocity", "Magnitude")));
         Assert.Empty(Behind.Field<ZedGraphControl>(dialog, "zg1").GraphPane.CurveList);
         // No save dialog, only the warning.
         string csv = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".csv");
