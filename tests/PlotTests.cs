@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using BriveTor;
 using TELSAFEN;
 using TelviTro;
 using Xunit;
@@ -131,6 +132,33 @@ public class PlotTests
         // Clicked in the first design's dialog while the second is the active session.
         Assert.Empty(Behind.Closing(() => Click(dialog, "Components", "Arm", "Origin", "Position", "Y")));
         Assert.Equal(5, Curve(dialog, "Arm:Position:Y").Points.Count);
+    }
+
+    [Fact]
+    public void PlotsEndWhenTheFrameCountPassesAShortsRange()
+    {
+        CADSession session = Behind.Start("pendulum.xml");
+        CADCylindricalJoint pivot = (CADCylindricalJoint)session.CADAssembly.JointsList.Single(j => j.Name == "Pivot");
+        pivot.JointTorque.IsEnabled = true;
+        pivot.JointRotaryDamper.IsEnabled = true;
+        SimulateAndPlot(session).Close();
+        session.CADAssembly.SimulationSettings.No_Of_Frames = 40000;
+
+        // Each read runs on its own thread, so a count that wraps round and never ends fails here instead of hanging.
+        foreach (object input in new object[] { pivot.JointTorque, pivot.JointRotaryDamper, pivot })
+        {
+            MethodInfo read = input.GetType().GetMethod("GetPlotData", BindingFlags.Instance | BindingFlags.NonPublic);
+            object points = null;
+            System.Threading.Thread thread = new System.Threading.Thread(() =>
+            {
+                try { points = read.Invoke(input, new object[] { JointGraphType.Torque, "Z" }); }
+                catch (TargetInvocationException ex) { points = ex.InnerException; }
+            });
+            thread.IsBackground = true;
+            thread.Start();
+            Assert.True(thread.Join(20000), input.GetType().Name);
+            Assert.Equal(5, Assert.IsType<Dictionary<double, double>>(points).Count);
+        }
     }
 
     [Fact]

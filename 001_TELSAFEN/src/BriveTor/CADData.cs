@@ -159,18 +159,17 @@ namespace BriveTor
             double time_Start = simSettings.Time_Start, time_End = simSettings.Time_End;
             double totalTime = time_End - time_Start;
             // Frames are spread evenly and include both ends. Example: 0 to 2 s over 5 frames
-            // gives steps of 0.5 s. With one frame this divides by zero and yields Infinity or
-            // NaN; the loop still runs, so time_Start plus that step times zero comes out as NaN.
-            double incrTime = totalTime / (iFrame - 1);
+            // gives steps of 0.5 s. A single frame is at time_Start.
+            double incrTime = iFrame > 1 ? totalTime / (iFrame - 1) : 0.0;
             double currTime = 0;
             double currForceMag = 0;
             Array forceTorqueArray;
 
             if (iFrame > 0)
             {
-                // Frames are 1-based. The short counter limits this to 32767 frames; a larger
-                // count overflows i and the loop never ends.
-                for (short i = 1; i <= iFrame; i++)
+                // Frames are 1-based. The short counter limits this to 32767 frames; the loop
+                // stops there before i would wrap round.
+                for (short i = 1; i > 0 && i <= iFrame; i++)
                 {
                     if (simulation.CheckFrame(i))
                     {

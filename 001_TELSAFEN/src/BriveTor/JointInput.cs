@@ -156,17 +156,17 @@ namespace BriveTor
             // Find Graph Delta Time-Step
             double _totalDeltaTime = Time_End - Time_Start;
             // With 0 to 2 s over 5 frames the step is 0.5 s, giving points at 0, 0.5, 1, 1.5 and
-            // 2. With exactly one frame the divisor is zero, so the step is infinite or NaN.
-            double _stepTime = (double)_totalDeltaTime/(double)(No_of_Frames-1);    // 'No_of_Frames-1' because there are 2 Boundary Points AND 'No_of_Frames-1' number of steps.
+            // 2. A single frame has no step and is plotted at the start time.
+            double _stepTime = No_of_Frames > 1 ? (double)_totalDeltaTime/(double)(No_of_Frames-1) : 0.0;    // 'No_of_Frames-1' because there are 2 Boundary Points AND 'No_of_Frames-1' number of steps.
 
             double _timeStamp = 0.0;    // Current Time Stamp of the Frame.
-            // The frame index is a short, so counts above 32767 would overflow it and the loop
-            // would not end.
+            // The frame index is a short, so the loop stops at frame 32767 before it would wrap
+            // round.
             short i = 1;
             double _value = 0.0;
             if (No_of_Frames > 0)
             {
-                for (i = 1; i <= No_of_Frames; i++)
+                for (i = 1; i > 0 && i <= No_of_Frames; i++)
                 {
                     // Frames the simulation does not have are skipped, so the result can hold
                     // fewer points than No_of_Frames.

@@ -95,15 +95,15 @@ namespace BriveTor
             double endTime = simSettings.Time_End;
             double diffTime = endTime - startTime;
             // Frames are evenly spaced, including both end times. For example, 0 to 1 s over 11
-            // frames gives a 0.1 s step. With a single frame this divides by zero.
-            double timeStep = diffTime / (frameCount - 1);
+            // frames gives a 0.1 s step. A single frame is at the start time.
+            double timeStep = frameCount > 1 ? diffTime / (frameCount - 1) : 0.0;
             double Xvalue = 0.0;
             short frameIndex = 1;
             double Yvalue = 0.0;
 
             if (frameCount > 0)
             {
-                for (; frameIndex <= frameCount; frameIndex++)
+                for (; frameIndex > 0 && frameIndex <= frameCount; frameIndex++)
                 {
                     // Frames the solver rejects are skipped, so the curve can have gaps but never
                     // holds invalid data.

@@ -117,19 +117,18 @@ namespace BriveTor
             double tbeta = (timeEnd - timeStart);
 
             // Frames are spaced evenly with both ends included, e.g. 0 to 2 s over 5 frames gives
-            // dt 0.5 and times 0, 0.5, 1, 1.5, 2. With one frame this divides by zero and dt
-            // becomes infinite or NaN.
-            double dt = tbeta / (iterations_Step - 1);
+            // dt 0.5 and times 0, 0.5, 1, 1.5, 2. A single frame is at the start time.
+            double dt = iterations_Step > 1 ? tbeta / (iterations_Step - 1) : 0.0;
 
             double actual_sweptTime = 0.0;
 
             // The loop counter is a short because frame indices are passed to CheckFrame and
-            // GetForceTorqueData as short, so frame counts above 32767 overflow it.
+            // GetForceTorqueData as short, so the loop stops at 32767 before it would wrap round.
             short i = 1;
             double joint_DamperTorque = 0.0;
             if (iterations_Step > 0)
             {
-                for (; i <= iterations_Step; i++)
+                for (; i > 0 && i <= iterations_Step; i++)
                 {
                     if (sim.CheckFrame(i))
                     {

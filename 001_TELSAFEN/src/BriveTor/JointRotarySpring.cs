@@ -114,8 +114,8 @@ namespace BriveTor
             double tbeta = (timeEnd - timeStart);
 
             // Frame times include both ends evenly, e.g. 0 to 1 s over 3 frames gives 0, 0.5, 1; a
-            // single frame makes the divisor zero.
-            double dt = tbeta / (iterations_Step - 1);
+            // single frame is at the start time.
+            double dt = iterations_Step > 1 ? tbeta / (iterations_Step - 1) : 0.0;
 
             double actual_sweptTime = 0.0;
 
@@ -123,7 +123,7 @@ namespace BriveTor
             double joint_DamperTorque = 0.0;
             if (iterations_Step > 0)
             {
-                for (; i <= iterations_Step; i++)
+                for (; i > 0 && i <= iterations_Step; i++)
                 {
                     if (sim.CheckFrame(i))
                     {

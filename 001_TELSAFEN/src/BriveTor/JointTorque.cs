@@ -203,19 +203,19 @@ namespace BriveTor
             Double etime = simulationSettings.Time_End;
             Double timeLen = etime - stime;
             // Frames span start to end inclusive, so there are noOfFrames - 1 intervals; with the
-            // defaults 0 to 1 s and 50 frames the interval is 1/49 s.
-            Double timeInterval = timeLen / (noOfFrames - 1);
+            // defaults 0 to 1 s and 50 frames the interval is 1/49 s. A single frame is at the start.
+            Double timeInterval = noOfFrames > 1 ? timeLen / (noOfFrames - 1) : 0.0;
 
             Double timeVal = 0;
-            // Frame indices are 1-based and held in Int16, so a frame count above 32767 overflows
-            // the counter.
+            // Frame indices are 1-based and held in Int16, so the loop stops at 32767 before the
+            // counter would wrap round.
             Int16 iFrame = 1;
             Double plotVal = 0;
 
 
             if (noOfFrames > 0)
             {
-                for (; iFrame <= noOfFrames; iFrame++)
+                for (; iFrame > 0 && iFrame <= noOfFrames; iFrame++)
                 {
                     if (simulation.CheckFrame(iFrame))
                     {

@@ -145,15 +145,15 @@ namespace BriveTor
 			double time_End = simulationSettings.Time_End;
 			double totalTime = time_End - time_Start;
 			// Frames span start to end inclusive: 11 frames from 0 to 1 s give a step of 0.1. A
-			// single frame makes this divide by zero.
-			double timeStep = totalTime / (no_of_Frames - 1);
+			// single frame is at the start time.
+			double timeStep = no_of_Frames > 1 ? totalTime / (no_of_Frames - 1) : 0.0;
 
 			double time = 0;
 			short iFrame = 1;
 			double forceTorquePlotValue = 0;
 			if (no_of_Frames > 0)
 			{
-				for (; iFrame <= no_of_Frames; iFrame++)
+				for (; iFrame > 0 && iFrame <= no_of_Frames; iFrame++)
 				{
 					// Frames missing from the results are skipped, so the result may hold fewer
 					// points than frames.

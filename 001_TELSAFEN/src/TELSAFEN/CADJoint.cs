@@ -254,13 +254,13 @@ namespace TELSAFEN
             double timeDiff = timeEnd - timeStart;
 
             //Time step size
-            double timeStep = timeDiff / (noOfFrames - 1);
+            double timeStep = noOfFrames > 1 ? timeDiff / (noOfFrames - 1) : 0.0;
 
             double frameTime = 0.0;
 
             // The counter is Int16 because it is passed straight to
-            // GetForceTorqueArrayFromWrapObject; a frame count above Int16.MaxValue (32767) would
-            // overflow it before the loop could end.
+            // GetForceTorqueArrayFromWrapObject; the loop stops at Int16.MaxValue (32767) before it
+            // would wrap round.
             Int16 frame = 1;
 
             double jointValue = 0.0;
@@ -271,7 +271,7 @@ namespace TELSAFEN
             {
 
                 //foreach frame
-                for (; frame <= noOfFrames; frame += 1)
+                for (; frame > 0 && frame <= noOfFrames; frame += 1)
                 {
 
                     // Frames that fail CheckFrame are skipped, so the result has no entry for them

@@ -304,10 +304,9 @@ namespace TELSAFEN
             double timeEnd = simulationSettings.Time_End;
             double timeInterval = timeEnd - timeStart;
 
-            // With a single frame this divides by zero, but the step is then multiplied by 0 for
-            // frame 1, so that frame is still plotted at the start time; with 0 frames the loop
+            // A single frame has no step and is plotted at the start time; with 0 frames the loop
             // never runs.
-            double timeStep = timeInterval / (noOfFrames - 1);
+            double timeStep = noOfFrames > 1 ? timeInterval / (noOfFrames - 1) : 0.0;
             double time = 0;
             short i = 1;
 
@@ -318,7 +317,7 @@ namespace TELSAFEN
 
                 // Frames are counted from 1, and a frame that CheckFrame rejects adds no entry.
                 // Equal times would make Dictionary.Add throw.
-                for (; i <= noOfFrames; i++)
+                for (; i > 0 && i <= noOfFrames; i++)
                 {
                     if (simulation.CheckFrame(i))
                     {
