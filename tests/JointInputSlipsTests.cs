@@ -1,4 +1,7 @@
 using System.Drawing;
+using System.Globalization;
+using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using BriveTor;
 using Matrix = SpaceClaim.Api.V9.Geometry.Matrix;
@@ -22,6 +25,36 @@ public class JointInputSlipsTests
 
         // The hold segment from t=1 is flat at 90 degrees, not a ramp from the previous 0.
         Assert.EndsWith("*(((90 - 90)/(1001 - 1))*(time - 1) + 90)))*pi/180.0d)", rotation.GetEquation());
+    }
+
+    [Fact]
+    public void EquationsKeepTheirDecimalPointsUnderACommaCulture()
+    {
+        CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+        Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            JointTranslation translation = new JointTranslation(null);
+            translation.Value = 2.5;
+            Assert.Equal("2.5*time", translation.GetEquation());
+
+            JointRotation rotation = new JointRotation((CADRevoluteJoint)null);
+            foreach (JointMotion motion in new JointMotion[] { translation, rotation })
+            {
+                motion.JointInputValueType = JointInputValueType.InputGrapher;
+                motion.InputGraph = new InputGraphClass();
+                motion.InputGraph.PlotPoints.Add(new PlotPoint(0, 0));
+                motion.InputGraph.PlotPoints.Add(new PlotPoint(0.5, 90));
+                Assert.DoesNotContain(",", motion.GetEquation());
+                motion.InputGraph.IsCustomTrajectory = true;
+            }
+            Assert.Equal("spline(time,5,0,0,0.5,90)", translation.GetEquation());
+            Assert.Equal("spline(time,5,0,0,0.5,1.5707963267949)", rotation.GetEquation());
+        }
+        finally
+        {
+            Thread.CurrentThread.CurrentCulture = culture;
+        }
     }
 
     [Fact]

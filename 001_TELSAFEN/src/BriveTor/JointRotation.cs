@@ -202,14 +202,14 @@ namespace BriveTor {
             for (int i = 1; i < size; i++) {
                 string t;
                 double t1 = inputGraph.PlotPoints[i - 1].X;
-                equationPart1 = t1.ToString();
+                equationPart1 = CADSession.GetValidString(t1);
                 double t2 = inputGraph.PlotPoints[i].X;
-                equationPart2 = t2.ToString();
+                equationPart2 = CADSession.GetValidString(t2);
 
                 double normalized_y1 = inputGraph.PlotPoints[i - 1].Y;
-                string valid_string1 = normalized_y1.ToString();
+                string valid_string1 = CADSession.GetValidString(normalized_y1);
                 double normalized_y2 = inputGraph.PlotPoints[i].Y;
-                string valid_string2 = normalized_y2.ToString();
+                string valid_string2 = CADSession.GetValidString(normalized_y2);
 
                 
                 if (i == 1) {
@@ -222,7 +222,7 @@ namespace BriveTor {
                 }
 
                 if(i == size - 1){ 
-                    t = (inputGraph.PlotPoints[i].X + 1000).ToString();
+                    t = CADSession.GetValidString(inputGraph.PlotPoints[i].X + 1000);
                     equationPart1 = equationPart2;
                     valid_string1 = valid_string2;
                     equation = equation + "(((1/pi)*(arctan(" + m + "*(time - " + equationPart1 + ")) - arctan(" + m + "*(time - " + t + "))))*(((" + valid_string2 + " - " + valid_string1 + ")/(" + t + " - " + equationPart1 + "))*(time - " + equationPart1 + ") + " + valid_string1 + "))";
@@ -243,7 +243,7 @@ namespace BriveTor {
                 double time = inputGraph.PlotPoints[i].X;
                 double normalized_y = inputGraph.PlotPoints[i].Y;
 
-                equation = equation + "," + time.ToString() + "," + CADSession.ConvertDegreeToRadians(normalized_y).ToString();
+                equation = equation + "," + CADSession.GetValidString(time) + "," + CADSession.GetValidString(CADSession.ConvertDegreeToRadians(normalized_y));
             }
             equation += ")";
             return equation;

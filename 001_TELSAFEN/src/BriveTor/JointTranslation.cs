@@ -27,7 +27,7 @@ namespace BriveTor
 				// Constant input is read as a velocity, so 2 becomes "2*time", a displacement
 				// growing linearly with time.
 				case JointInputValueType.Constant:
-					myValue = m_value.ToString() + "*time";
+					myValue = CADSession.GetValidString(m_value) + "*time";
 					break;
 				case JointInputValueType.Periodic:
 					// The offset is entered in degrees but the phase inside sin() must be in
@@ -204,10 +204,10 @@ namespace BriveTor
 				int len = inputGraph.PlotPoints.Count;
 				for (int i = 1; i < len; i++)
 				{
-					x1 = inputGraph.PlotPoints[i - 1].X.ToString();
-					x2 = inputGraph.PlotPoints[i].X.ToString();
-					y1 = inputGraph.PlotPoints[i - 1].Y.ToString();
-					y2 = inputGraph.PlotPoints[i].Y.ToString();
+					x1 = CADSession.GetValidString(inputGraph.PlotPoints[i - 1].X);
+					x2 = CADSession.GetValidString(inputGraph.PlotPoints[i].X);
+					y1 = CADSession.GetValidString(inputGraph.PlotPoints[i - 1].Y);
+					y2 = CADSession.GetValidString(inputGraph.PlotPoints[i].Y);
 
 					if (i == 1)
 					{
@@ -224,10 +224,10 @@ namespace BriveTor
 					// units, so the input does not fall back to zero after the final point.
 					if (i == len - 1)
 					{
-						y2Offset = (inputGraph.PlotPoints[i].X + 1000).ToString();
-						x1 = (inputGraph.PlotPoints[i].X).ToString();
-						y1 = (inputGraph.PlotPoints[i].Y).ToString();
-						y2 = (inputGraph.PlotPoints[i].Y).ToString();
+						y2Offset = CADSession.GetValidString(inputGraph.PlotPoints[i].X + 1000);
+						x1 = CADSession.GetValidString(inputGraph.PlotPoints[i].X);
+						y1 = CADSession.GetValidString(inputGraph.PlotPoints[i].Y);
+						y2 = CADSession.GetValidString(inputGraph.PlotPoints[i].Y);
 						allRampsString = allRampsString + "(((1/pi)*(arctan(" + steepness + "*(time - " + x1 + ")) - arctan(" + steepness + "*(time - " + y2Offset + "))))*(((" + y2 + " - " + y1 + ")/(" + y2Offset + " - " + x1 + "))*(time - " + x1 + ") + " + y1 + "))";
 						allRampsString = allRampsString + ")";
 					}
@@ -246,9 +246,9 @@ namespace BriveTor
 					{
 						double xVal = inputGraph.PlotPoints[i].X;
 						double yVal = inputGraph.PlotPoints[i].Y;
-						// Values are written with the current culture's ToString, so a comma
-						// decimal separator would break the argument list.
-						customTrajSplineEquation = customTrajSplineEquation + "," + xVal.ToString() + "," + yVal.ToString();
+						// Values are written with a decimal point whatever the culture, so they keep
+						// the argument list apart.
+						customTrajSplineEquation = customTrajSplineEquation + "," + CADSession.GetValidString(xVal) + "," + CADSession.GetValidString(yVal);
 					}
 					customTrajSplineEquation = customTrajSplineEquation + ")";
 					return customTrajSplineEquation;
