@@ -58,6 +58,18 @@ public class JointInputSlipsTests
     }
 
     [Fact]
+    public void AJointInputPutsItsSecondMarkerOnTheJointsSecondPart()
+    {
+        CADJoint pivot = Behind.Start("pendulum.xml").CADAssembly.JointsList.Single(j => j.Name == "Pivot");
+        JointInput input = new JointInput();
+        input.ParentCADJoint = pivot;
+        input.PopulateCADItem();
+
+        Assert.Same(pivot.CADAnyPart2, input.CADMarker2.ParentCADAnyPart);
+        Assert.Equal(pivot.CADMarker2.TransMatrixf, input.CADMarker2.TransMatrixf);
+    }
+
+    [Fact]
     public void OnlyAnglesAreConvertedToRadians()
     {
         JointTorque torque = new JointTorque((CADRevoluteJoint)null);

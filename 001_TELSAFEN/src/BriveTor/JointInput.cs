@@ -110,15 +110,15 @@ namespace BriveTor
             cadMarker1.PopulateCADItem();
 		}
 		/// <summary>
-		/// Uses CADAnyPart1 and CADMarker1 of the parent, the same as PopulateCADMarker1, so both
-		/// markers start at the same place.
+		/// Builds a new marker on the parent's second part and copies the transform of the parent's
+		/// second marker into it.
 		/// </summary>
 		private void PopulateCADMarker2()
 		{
             cadMarker2 = new CADMarker();
-			cadMarker2.ParentCADAnyPart = ac.CADAnyPart1;
+			cadMarker2.ParentCADAnyPart = ac.CADAnyPart2;
 
-            cadMarker2.TransMatrixf = ac.CADMarker1.TransMatrixf;
+            cadMarker2.TransMatrixf = ac.CADMarker2.TransMatrixf;
             cadMarker2.PopulateCADItem();
 		}
 
