@@ -91,6 +91,12 @@ public class SessionTests
         CADCylindricalJoint pivot = (CADCylindricalJoint)session.CADAssembly.JointsList.Single(j => j.Name == "Pivot");
         pivot.JointRotarySpring.IsEnabled = true;
         pivot.JointRotarySpring.Value = 12;
+        // A graph of two points, the fewest the Input Grapher takes.
+        pivot.JointRotation.IsEnabled = true;
+        pivot.JointRotation.JointInputValueType = BriveTor.JointInputValueType.InputGrapher;
+        pivot.JointRotation.InputGraph = new InputGraphClass();
+        pivot.JointRotation.InputGraph.PlotPoints.Add(new BriveTor.PlotPoint(0, 0));
+        pivot.JointRotation.InputGraph.PlotPoints.Add(new BriveTor.PlotPoint(1, 45));
 
         document.Save();
         document.Close();
@@ -102,7 +108,21 @@ public class SessionTests
         CADCylindricalJoint reread = (CADCylindricalJoint)TELSAFENGlobal.ActiveCADSession.CADAssembly.JointsList.Single(j => j.Name == "Pivot");
         Assert.True(reread.JointRotarySpring.IsEnabled);
         Assert.Equal(12, reread.JointRotarySpring.Value);
+        Assert.Equal(new[] { 0.0, 0, 1, 45 }, reread.JointRotation.InputGraph.PlotPoints.SelectMany(p => new[] { p.X, p.Y }));
         Assert.True(Tree().Nodes[1].Nodes.Cast<TreeNode>().Single(n => n.Text == "Pivot").NodeFont.Bold);
+    }
+
+    [Fact]
+    public void ClosingADesignThatIsNotActiveKeepsTheActiveDesignsSession()
+    {
+        Document pendulum = Behind.Start("pendulum.xml").CADInstance;
+        Behind.Closing(TELSAFENGlobal.StartTrackingFileCloseEvent);
+        Document mechanism = Behind.Open("mechanism.xml");
+        Behind.Run("SolsaRen2012.LoadSolsaRen");
+
+        Behind.Closing(pendulum.Close);
+        Assert.False(TELSAFENGlobal.CADSessionDictionary.ContainsKey(pendulum));
+        Assert.True(TELSAFENGlobal.CADSessionDictionary.ContainsKey(mechanism));
     }
 
     static void Click(TreeNode node)

@@ -301,9 +301,9 @@ namespace BriveTor
 
             #region Reading PlotPoints
             XmlNode _plotData = _inputGrapherNode.ChildNodes[1];
-            // Plot points are read only when there are more than two. With two or fewer the list
-            // is left as InputGraphClass's default.
-            if (_plotData.ChildNodes.Count > 2) // If the Plot has more than 2 Plot Points.
+            // Every saved plot point is read back; with none the list is left as InputGraphClass's
+            // default.
+            if (_plotData.ChildNodes.Count > 0) // If the Plot has any Plot Points.
             {
                 _inputGraph.PlotPoints = new List<PlotPoint>();
                 XmlNode _xNode, _yNode;

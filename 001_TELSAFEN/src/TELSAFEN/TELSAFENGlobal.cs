@@ -158,9 +158,8 @@ namespace TELSAFEN
                 try
                 {
                     MessageBox.Show("ActiveWindow_Closed: " + Window.ActiveWindow.Document.MainPart.Name + ": Count: " + cadSessionDictionary.Count.ToString());
-                    // This removes the session of the active window, which is taken to be the
-                    // document that is closing.
-                    cadSessionDictionary.Remove(Window.ActiveWindow.Document);
+                    // The closing document is the sender, which need not be the active window's.
+                    cadSessionDictionary.Remove((Document)sender);
                     MessageBox.Show("Count2 :" + cadSessionDictionary.Count.ToString());
                 }
                 catch
