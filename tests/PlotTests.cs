@@ -135,6 +135,18 @@ public class PlotTests
     }
 
     [Fact]
+    public void ALeafStillCheckedAfterTheGraphsAreClearedTogglesAgain()
+    {
+        PlotCmdDlg dialog = SimulateAndPlot(Behind.Start("pendulum.xml"));
+        Click(dialog, "Components", "Arm", "Origin", "Position", "Y");
+
+        Assert.True(Repaints(dialog, dialog.ClearAllGraphs));
+        Assert.Empty(Behind.Closing(() => Click(dialog, "Components", "Arm", "Origin", "Position", "Y")));
+        Click(dialog, "Components", "Arm", "Origin", "Position", "Y");
+        Assert.Equal(5, Curve(dialog, "Arm:Position:Y").Points.Count);
+    }
+
+    [Fact]
     public void PlotsEndWhenTheFrameCountPassesAShortsRange()
     {
         CADSession session = Behind.Start("pendulum.xml");

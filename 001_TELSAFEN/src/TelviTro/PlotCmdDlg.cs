@@ -506,11 +506,10 @@ namespace TelviTro
 
 		internal void RemoveGraph(GraphPlot _graphPlot)
 		{
-			// Get CurveItem
-			CurveItem myCurveItem = plotCurveDictionary[_graphPlot];
-
-			// Remove from graph
-			graphPane.CurveList.Remove(myCurveItem);
+			// Get CurveItem; after ClearAllGraphs a leaf still checked has none left.
+			CurveItem myCurveItem;
+			if (plotCurveDictionary.TryGetValue(_graphPlot, out myCurveItem))
+				graphPane.CurveList.Remove(myCurveItem); // Remove from graph
 
 			// Remove from dictionary
 			plotCurveDictionary.Remove(_graphPlot);
@@ -545,6 +544,8 @@ namespace TelviTro
 			// keeps matching a curve on the pane.
 			graphPane.CurveList.Clear();
 			plotCurveDictionary.Clear();
+			zg1.AxisChange();
+			zg1.Refresh();
 		}
 
 		/// <summary>
@@ -642,9 +643,12 @@ namespace TelviTro
 
                     MessageBox.Show("CSV File Saved", "", MessageBoxButtons.OK);
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
-
+                    // The file is released and the user told; a failed open leaves the last writer, already closed.
+                    if (csvWriter != null)
+                        csvWriter.Close();
+                    MessageBox.Show("CSV File Not Saved: " + ex.Message);
                 }
             }
             else
