@@ -522,6 +522,7 @@ namespace TelviTro
 
                     case JointInputValueType.InputGrapher:
 
+                        inputGraph = jointInput.InputGraph;
                         tabControl.SelectedIndex = 3;
                         if (jointInput.InputGraph.IsEquationRelativeToCurrentValue)
                         {
@@ -792,6 +793,7 @@ namespace TelviTro
         private void cmdOK_Click(object sender, EventArgs e)
         {
             SetActiveJointInput();
+            equationHelpForm.Close();
             parentJointInputCmdDlg.Close();
         }
 
