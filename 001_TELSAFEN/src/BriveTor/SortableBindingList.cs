@@ -35,10 +35,10 @@ namespace BriveTor
                     object rhsValue = rhs == null ? null : prop.GetValue(rhs);
                     int result;
                     // Null values rank before everything in ascending order and after everything
-                    // in descending order, matching ApplySortCore.
+                    // in descending order, matching ApplySortCore; two nulls are equal.
                     if (lhsValue == null)
                     {
-                        result = -1;
+                        result = rhsValue == null ? 0 : -1;
                     }
                     else if (rhsValue == null)
                     {
@@ -91,7 +91,7 @@ namespace BriveTor
                             int result;
                             if (lhsValue == null)
                             {
-                                result = -1;
+                                result = rhsValue == null ? 0 : -1;
                             }
                             else if (rhsValue == null)
                             {
@@ -111,6 +111,8 @@ namespace BriveTor
                     }
 
                 );
+            // Bound controls redraw the rows in their new order.
+            this.OnListChanged(new ListChangedEventArgs(ListChangedType.Reset, -1));
         }
 
         /// <summary>

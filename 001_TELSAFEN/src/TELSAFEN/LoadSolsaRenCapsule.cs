@@ -91,13 +91,14 @@ namespace TELSAFEN
             // click tries again.
             if (licenseManager.CheckLicense() && CheckValidAssembly())
             {
+                TextWriterTraceListener oTWTL = null;
                 try
                 {
                     // For Debug
                     string _strTracePath = TELSAFENGlobal.GetAddinCommonAppDataDir();
                     // File.CreateText overwrites solsaRen_debug.txt each time the add-in is first
                     // loaded.
-                    TextWriterTraceListener oTWTL = new System.Diagnostics.TextWriterTraceListener(System.IO.File.CreateText(_strTracePath + @"\solsaRen_debug.txt"));
+                    oTWTL = new System.Diagnostics.TextWriterTraceListener(System.IO.File.CreateText(_strTracePath + @"\solsaRen_debug.txt"));
                     Trace.Listeners.Add(oTWTL);
                     Trace.WriteLine("LoadSolsaRenFirstTime");
 
@@ -143,7 +144,12 @@ namespace TELSAFEN
                 }
                 catch (Exception ex)
                 {
-                    
+                    // The log is released, so the next click can create it again.
+                    if (oTWTL != null)
+                    {
+                        Trace.Listeners.Remove(oTWTL);
+                        oTWTL.Close();
+                    }
                     MessageBox.Show("Error in Loading SolsaRen :" + ex.ToString());
                 }
             }
