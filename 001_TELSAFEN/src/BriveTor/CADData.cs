@@ -155,36 +155,42 @@ namespace BriveTor
             SimulationSettings simSettings = currCADSession.CADAssembly.SimulationSettings;
 
             simulation.ResumeSimulation();
-            int iFrame = simSettings.No_Of_Frames;
-            double time_Start = simSettings.Time_Start, time_End = simSettings.Time_End;
-            double totalTime = time_End - time_Start;
-            // Frames are spread evenly and include both ends. Example: 0 to 2 s over 5 frames
-            // gives steps of 0.5 s. A single frame is at time_Start.
-            double incrTime = iFrame > 1 ? totalTime / (iFrame - 1) : 0.0;
-            double currTime = 0;
-            double currForceMag = 0;
-            Array forceTorqueArray;
-
-            if (iFrame > 0)
+            try
             {
-                // Frames are 1-based. The short counter limits this to 32767 frames; the loop
-                // stops there before i would wrap round.
-                for (short i = 1; i > 0 && i <= iFrame; i++)
-                {
-                    if (simulation.CheckFrame(i))
-                    {
-                        currTime = time_Start + incrTime * (i - 1);                        
-                        forceTorqueArray = this.GetForceTorqueArrayFromWrapObject(i);
-                        currForceMag = this.GetJointForceTorquePlotValue
-                            (forceTorqueArray, _jointGraphType, _valueGraphTypeString);
-                        // Add throws if two frames map to the same time, which can happen when
-                        // Time_End equals Time_Start.
-                        plotData.Add(currTime, currForceMag);
+                int iFrame = simSettings.No_Of_Frames;
+                double time_Start = simSettings.Time_Start, time_End = simSettings.Time_End;
+                double totalTime = time_End - time_Start;
+                // Frames are spread evenly and include both ends. Example: 0 to 2 s over 5 frames
+                // gives steps of 0.5 s. A single frame is at time_Start.
+                double incrTime = iFrame > 1 ? totalTime / (iFrame - 1) : 0.0;
+                double currTime = 0;
+                double currForceMag = 0;
+                Array forceTorqueArray;
 
+                if (iFrame > 0)
+                {
+                    // Frames are 1-based. The short counter limits this to 32767 frames; the loop
+                    // stops there before i would wrap round.
+                    for (short i = 1; i > 0 && i <= iFrame; i++)
+                    {
+                        if (simulation.CheckFrame(i))
+                        {
+                            currTime = time_Start + incrTime * (i - 1);                        
+                            forceTorqueArray = this.GetForceTorqueArrayFromWrapObject(i);
+                            currForceMag = this.GetJointForceTorquePlotValue
+                                (forceTorqueArray, _jointGraphType, _valueGraphTypeString);
+                            // Add throws if two frames map to the same time, which can happen when
+                            // Time_End equals Time_Start.
+                            plotData.Add(currTime, currForceMag);
+
+                        }
                     }
                 }
             }
-            simulation.SuspendSimulation();
+            finally
+            {
+                simulation.SuspendSimulation();
+            }
             return plotData;
         }
         #endregion plot related functions

@@ -122,35 +122,41 @@ namespace BriveTor
             // The simulation is resumed only for reading frames and suspended again before
             // returning.
             simObj.ResumeSimulation();
-            int noOfFrames = simSettingsObj.No_Of_Frames;
-            double start = simSettingsObj.Time_Start;
-            double end = simSettingsObj.Time_End;
-            double range = end - start;
-            // For example, start 0, end 2 and 5 frames give a step of 0.5, so the times are 0,
-            // 0.5, 1, 1.5 and 2. A single frame is at the start time.
-            double step = noOfFrames > 1 ? range / (noOfFrames - 1) : 0.0;
-            double time = 0.0;
-            // The counter is short because the per-frame reader takes a short frame number. Frames
-            // are numbered from 1, and the loop stops at 32767 before the counter would wrap round.
-            short i = 1;
-            double jointConstraint = 0.0;
-
-            if (noOfFrames > 0)
+            try
             {
-                for (i = 1; i > 0 && i <= noOfFrames; i++)
+                int noOfFrames = simSettingsObj.No_Of_Frames;
+                double start = simSettingsObj.Time_Start;
+                double end = simSettingsObj.Time_End;
+                double range = end - start;
+                // For example, start 0, end 2 and 5 frames give a step of 0.5, so the times are 0,
+                // 0.5, 1, 1.5 and 2. A single frame is at the start time.
+                double step = noOfFrames > 1 ? range / (noOfFrames - 1) : 0.0;
+                double time = 0.0;
+                // The counter is short because the per-frame reader takes a short frame number. Frames
+                // are numbered from 1, and the loop stops at 32767 before the counter would wrap round.
+                short i = 1;
+                double jointConstraint = 0.0;
+
+                if (noOfFrames > 0)
                 {
-                    // Frames that fail CheckFrame are left out, so the result can have gaps in
-                    // time.
-                    if(simObj.CheckFrame(i))
+                    for (i = 1; i > 0 && i <= noOfFrames; i++)
                     {
-                        time = start + (step * (i - 1)); // time after each frame
-                        System.Array arrayData = GetForceTorqueArrayFromWrapObject(i);
-                        jointConstraint = GetJointForceTorquePlotValue(arrayData, _jointGraphType, _valueGraphTypeString);
-                        graphDictionary.Add(time, jointConstraint);
+                        // Frames that fail CheckFrame are left out, so the result can have gaps in
+                        // time.
+                        if(simObj.CheckFrame(i))
+                        {
+                            time = start + (step * (i - 1)); // time after each frame
+                            System.Array arrayData = GetForceTorqueArrayFromWrapObject(i);
+                            jointConstraint = GetJointForceTorquePlotValue(arrayData, _jointGraphType, _valueGraphTypeString);
+                            graphDictionary.Add(time, jointConstraint);
+                        }
                     }
                 }
             }
-            simObj.SuspendSimulation();  
+            finally
+            {
+                simObj.SuspendSimulation();
+            }
 
             return graphDictionary;
         }

@@ -147,43 +147,49 @@ namespace BriveTor
             
             // 0. Resume the Simulation.
             _simulationObj.ResumeSimulation();
-
-            // 1. Get No_of_Frames to Calcuate, Time_Start, Time_End ========================
-            int No_of_Frames = _simulationSettings.No_Of_Frames;
-            double Time_Start = _simulationSettings.Time_Start;
-            double Time_End = _simulationSettings.Time_End;
-
-            // Find Graph Delta Time-Step
-            double _totalDeltaTime = Time_End - Time_Start;
-            // With 0 to 2 s over 5 frames the step is 0.5 s, giving points at 0, 0.5, 1, 1.5 and
-            // 2. A single frame has no step and is plotted at the start time.
-            double _stepTime = No_of_Frames > 1 ? (double)_totalDeltaTime/(double)(No_of_Frames-1) : 0.0;    // 'No_of_Frames-1' because there are 2 Boundary Points AND 'No_of_Frames-1' number of steps.
-
-            double _timeStamp = 0.0;    // Current Time Stamp of the Frame.
-            // The frame index is a short, so the loop stops at frame 32767 before it would wrap
-            // round.
-            short i = 1;
-            double _value = 0.0;
-            if (No_of_Frames > 0)
+            try
             {
-                for (i = 1; i > 0 && i <= No_of_Frames; i++)
+
+                // 1. Get No_of_Frames to Calcuate, Time_Start, Time_End ========================
+                int No_of_Frames = _simulationSettings.No_Of_Frames;
+                double Time_Start = _simulationSettings.Time_Start;
+                double Time_End = _simulationSettings.Time_End;
+
+                // Find Graph Delta Time-Step
+                double _totalDeltaTime = Time_End - Time_Start;
+                // With 0 to 2 s over 5 frames the step is 0.5 s, giving points at 0, 0.5, 1, 1.5 and
+                // 2. A single frame has no step and is plotted at the start time.
+                double _stepTime = No_of_Frames > 1 ? (double)_totalDeltaTime/(double)(No_of_Frames-1) : 0.0;    // 'No_of_Frames-1' because there are 2 Boundary Points AND 'No_of_Frames-1' number of steps.
+
+                double _timeStamp = 0.0;    // Current Time Stamp of the Frame.
+                // The frame index is a short, so the loop stops at frame 32767 before it would wrap
+                // round.
+                short i = 1;
+                double _value = 0.0;
+                if (No_of_Frames > 0)
                 {
-                    // Frames the simulation does not have are skipped, so the result can hold
-                    // fewer points than No_of_Frames.
-                    if (_simulationObj.CheckFrame(i))   // Check whether the specified Frame exists.
+                    for (i = 1; i > 0 && i <= No_of_Frames; i++)
                     {
-                        _timeStamp = Time_Start + _stepTime * ((double)i - 1);    // 1 less because loop index starts from '1'
-                        System.Array _jointForceTorqueArray = GetForceTorqueArrayFromWrapObject(i);
+                        // Frames the simulation does not have are skipped, so the result can hold
+                        // fewer points than No_of_Frames.
+                        if (_simulationObj.CheckFrame(i))   // Check whether the specified Frame exists.
+                        {
+                            _timeStamp = Time_Start + _stepTime * ((double)i - 1);    // 1 less because loop index starts from '1'
+                            System.Array _jointForceTorqueArray = GetForceTorqueArrayFromWrapObject(i);
                           
-                        _value = GetJointForceTorquePlotValue(_jointForceTorqueArray, _jointGraphType, _valueGraphTypeString);
+                            _value = GetJointForceTorquePlotValue(_jointForceTorqueArray, _jointGraphType, _valueGraphTypeString);
 
-                        // 2. Put the values in the Plot Points
-                        _returnData.Add(_timeStamp, _value);
-                    } // Frame found
-                } // For loop
-            }   // If there are some Operations
+                            // 2. Put the values in the Plot Points
+                            _returnData.Add(_timeStamp, _value);
+                        } // Frame found
+                    } // For loop
+                }   // If there are some Operations
 
-            _simulationObj.SuspendSimulation();
+            }
+            finally
+            {
+                _simulationObj.SuspendSimulation();
+            }
 
             return _returnData;
         }

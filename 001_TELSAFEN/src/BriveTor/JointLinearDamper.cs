@@ -90,37 +90,43 @@ namespace BriveTor
 
             //Resume Simulation to generate Force
             sim.ResumeSimulation();
-            int frameCount = simSettings.No_Of_Frames;
-            double startTime = simSettings.Time_Start;
-            double endTime = simSettings.Time_End;
-            double diffTime = endTime - startTime;
-            // Frames are evenly spaced, including both end times. For example, 0 to 1 s over 11
-            // frames gives a 0.1 s step. A single frame is at the start time.
-            double timeStep = frameCount > 1 ? diffTime / (frameCount - 1) : 0.0;
-            double Xvalue = 0.0;
-            short frameIndex = 1;
-            double Yvalue = 0.0;
-
-            if (frameCount > 0)
+            try
             {
-                for (; frameIndex > 0 && frameIndex <= frameCount; frameIndex++)
-                {
-                    // Frames the solver rejects are skipped, so the curve can have gaps but never
-                    // holds invalid data.
-                    if (sim.CheckFrame(frameIndex))
-                    {
-                        // Frame numbers start at 1, so frame 1 maps to startTime.
-                        Xvalue = startTime + (timeStep * (frameIndex - 1));
+                int frameCount = simSettings.No_Of_Frames;
+                double startTime = simSettings.Time_Start;
+                double endTime = simSettings.Time_End;
+                double diffTime = endTime - startTime;
+                // Frames are evenly spaced, including both end times. For example, 0 to 1 s over 11
+                // frames gives a 0.1 s step. A single frame is at the start time.
+                double timeStep = frameCount > 1 ? diffTime / (frameCount - 1) : 0.0;
+                double Xvalue = 0.0;
+                short frameIndex = 1;
+                double Yvalue = 0.0;
 
-                        Array tmpArray = GetForceTorqueArrayFromWrapObject(frameIndex);
-                        Yvalue = GetJointForceTorquePlotValue(tmpArray, _jointGraphType, _valueGraphTypeString);
-                        xyValues.Add(Xvalue, Yvalue);
+                if (frameCount > 0)
+                {
+                    for (; frameIndex > 0 && frameIndex <= frameCount; frameIndex++)
+                    {
+                        // Frames the solver rejects are skipped, so the curve can have gaps but never
+                        // holds invalid data.
+                        if (sim.CheckFrame(frameIndex))
+                        {
+                            // Frame numbers start at 1, so frame 1 maps to startTime.
+                            Xvalue = startTime + (timeStep * (frameIndex - 1));
+
+                            Array tmpArray = GetForceTorqueArrayFromWrapObject(frameIndex);
+                            Yvalue = GetJointForceTorquePlotValue(tmpArray, _jointGraphType, _valueGraphTypeString);
+                            xyValues.Add(Xvalue, Yvalue);
+                        }
                     }
                 }
-            }
 
-            //Again Suspend Simulation
-            sim.SuspendSimulation();
+                //Again Suspend Simulation
+            }
+            finally
+            {
+                sim.SuspendSimulation();
+            }
 
             return xyValues;
         }

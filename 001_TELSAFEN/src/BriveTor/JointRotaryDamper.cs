@@ -110,42 +110,48 @@ namespace BriveTor
             SimulationSettings simSettings = cadSession.CADAssembly.SimulationSettings;
             // The simulation is resumed only for the read and suspended again before returning.
             sim.ResumeSimulation();
-
-            int iterations_Step = simSettings.No_Of_Frames;
-            double timeStart = simSettings.Time_Start;
-            double timeEnd = simSettings.Time_End;
-            double tbeta = (timeEnd - timeStart);
-
-            // Frames are spaced evenly with both ends included, e.g. 0 to 2 s over 5 frames gives
-            // dt 0.5 and times 0, 0.5, 1, 1.5, 2. A single frame is at the start time.
-            double dt = iterations_Step > 1 ? tbeta / (iterations_Step - 1) : 0.0;
-
-            double actual_sweptTime = 0.0;
-
-            // The loop counter is a short because frame indices are passed to CheckFrame and
-            // GetForceTorqueData as short, so the loop stops at 32767 before it would wrap round.
-            short i = 1;
-            double joint_DamperTorque = 0.0;
-            if (iterations_Step > 0)
+            try
             {
-                for (; i > 0 && i <= iterations_Step; i++)
+
+                int iterations_Step = simSettings.No_Of_Frames;
+                double timeStart = simSettings.Time_Start;
+                double timeEnd = simSettings.Time_End;
+                double tbeta = (timeEnd - timeStart);
+
+                // Frames are spaced evenly with both ends included, e.g. 0 to 2 s over 5 frames gives
+                // dt 0.5 and times 0, 0.5, 1, 1.5, 2. A single frame is at the start time.
+                double dt = iterations_Step > 1 ? tbeta / (iterations_Step - 1) : 0.0;
+
+                double actual_sweptTime = 0.0;
+
+                // The loop counter is a short because frame indices are passed to CheckFrame and
+                // GetForceTorqueData as short, so the loop stops at 32767 before it would wrap round.
+                short i = 1;
+                double joint_DamperTorque = 0.0;
+                if (iterations_Step > 0)
                 {
-                    if (sim.CheckFrame(i))
+                    for (; i > 0 && i <= iterations_Step; i++)
                     {
-                        actual_sweptTime = (timeStart) + dt * (i - 1);
+                        if (sim.CheckFrame(i))
+                        {
+                            actual_sweptTime = (timeStart) + dt * (i - 1);
 
-                        System.Array forceTorqueArray = GetForceTorqueArrayFromWrapObject(i);
+                            System.Array forceTorqueArray = GetForceTorqueArrayFromWrapObject(i);
 
-                        joint_DamperTorque = GetJointForceTorquePlotValue(forceTorqueArray, _jointGraphType, _valueGraphTypeString);
+                            joint_DamperTorque = GetJointForceTorquePlotValue(forceTorqueArray, _jointGraphType, _valueGraphTypeString);
 
-                        // Add throws if two frames map to the same time key.
-                        graphdata.Add(actual_sweptTime, joint_DamperTorque);
+                            // Add throws if two frames map to the same time key.
+                            graphdata.Add(actual_sweptTime, joint_DamperTorque);
+
+                        }
 
                     }
-
                 }
             }
-            sim.SuspendSimulation();
+            finally
+            {
+                sim.SuspendSimulation();
+            }
             return graphdata;
         }
 

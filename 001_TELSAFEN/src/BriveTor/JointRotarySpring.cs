@@ -107,40 +107,46 @@ namespace BriveTor
             Simulation sim = cadSession.CADAssembly.Simulation;
             SimulationSettings simSettings = cadSession.CADAssembly.SimulationSettings;
             sim.ResumeSimulation();
-
-            int iterations_Step = simSettings.No_Of_Frames;
-            double timeStart = simSettings.Time_Start;
-            double timeEnd = simSettings.Time_End;
-            double tbeta = (timeEnd - timeStart);
-
-            // Frame times include both ends evenly, e.g. 0 to 1 s over 3 frames gives 0, 0.5, 1; a
-            // single frame is at the start time.
-            double dt = iterations_Step > 1 ? tbeta / (iterations_Step - 1) : 0.0;
-
-            double actual_sweptTime = 0.0;
-
-            short i = 1;
-            double joint_DamperTorque = 0.0;
-            if (iterations_Step > 0)
+            try
             {
-                for (; i > 0 && i <= iterations_Step; i++)
+
+                int iterations_Step = simSettings.No_Of_Frames;
+                double timeStart = simSettings.Time_Start;
+                double timeEnd = simSettings.Time_End;
+                double tbeta = (timeEnd - timeStart);
+
+                // Frame times include both ends evenly, e.g. 0 to 1 s over 3 frames gives 0, 0.5, 1; a
+                // single frame is at the start time.
+                double dt = iterations_Step > 1 ? tbeta / (iterations_Step - 1) : 0.0;
+
+                double actual_sweptTime = 0.0;
+
+                short i = 1;
+                double joint_DamperTorque = 0.0;
+                if (iterations_Step > 0)
                 {
-                    if (sim.CheckFrame(i))
+                    for (; i > 0 && i <= iterations_Step; i++)
                     {
-                        actual_sweptTime = (timeStart) + dt * (i - 1);
+                        if (sim.CheckFrame(i))
+                        {
+                            actual_sweptTime = (timeStart) + dt * (i - 1);
 
-                        System.Array forceTorqueArray = GetForceTorqueArrayFromWrapObject(i);
+                            System.Array forceTorqueArray = GetForceTorqueArrayFromWrapObject(i);
 
-                        joint_DamperTorque = GetJointForceTorquePlotValue(forceTorqueArray, _jointGraphType, _valueGraphTypeString);
+                            joint_DamperTorque = GetJointForceTorquePlotValue(forceTorqueArray, _jointGraphType, _valueGraphTypeString);
 
-                        // Duplicate time keys would make Add throw.
-                        graphdata.Add(actual_sweptTime, joint_DamperTorque);
+                            // Duplicate time keys would make Add throw.
+                            graphdata.Add(actual_sweptTime, joint_DamperTorque);
+
+                        }
 
                     }
-
                 }
             }
-            sim.SuspendSimulation();
+            finally
+            {
+                sim.SuspendSimulation();
+            }
             return graphdata;
         }
 

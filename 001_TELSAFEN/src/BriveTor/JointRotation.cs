@@ -151,28 +151,34 @@ namespace BriveTor {
             // The simulation is resumed only while frames are read and is suspended again before
             // returning.
             simulation.ResumeSimulation();
-            int numberOfPoints = simulationSettings.No_Of_Frames;
-            double timeStart = simulationSettings.Time_Start, timeEnd = simulationSettings.Time_End;
-            double totalTime = timeEnd - timeStart;
-            // Frames are evenly spaced and include both ends. For example, start 0, end 2 and 5
-            // frames give a step of 0.5 and times 0, 0.5, 1, 1.5, 2. A single frame is at the start.
-            double timeDelta = numberOfPoints > 1 ? totalTime / ((double)numberOfPoints - 1.0) : 0.0;
-            double time = 0;
-            // This simulation is just to get the forces and JointForceTorques
-            short iFrame = 1;
-            double jointForceTorquePlotValue = 0;
-            if (numberOfPoints > 0) {
-                for (; iFrame > 0 && iFrame <= numberOfPoints; iFrame++) {
-                    // Frames rejected by CheckFrame are skipped, so the data set can have gaps.
-                    if (simulation.CheckFrame(iFrame)) {
-                        time = timeStart + (timeDelta * (double)(iFrame - 1));
-                        Array arrForceTorque = GetForceTorqueArrayFromWrapObject(iFrame);
-                        jointForceTorquePlotValue = GetJointForceTorquePlotValue(arrForceTorque, _jointGraphType, _valueGraphTypeString);
-                        dataSet.Add(time, jointForceTorquePlotValue);
+            try
+            {
+                int numberOfPoints = simulationSettings.No_Of_Frames;
+                double timeStart = simulationSettings.Time_Start, timeEnd = simulationSettings.Time_End;
+                double totalTime = timeEnd - timeStart;
+                // Frames are evenly spaced and include both ends. For example, start 0, end 2 and 5
+                // frames give a step of 0.5 and times 0, 0.5, 1, 1.5, 2. A single frame is at the start.
+                double timeDelta = numberOfPoints > 1 ? totalTime / ((double)numberOfPoints - 1.0) : 0.0;
+                double time = 0;
+                // This simulation is just to get the forces and JointForceTorques
+                short iFrame = 1;
+                double jointForceTorquePlotValue = 0;
+                if (numberOfPoints > 0) {
+                    for (; iFrame > 0 && iFrame <= numberOfPoints; iFrame++) {
+                        // Frames rejected by CheckFrame are skipped, so the data set can have gaps.
+                        if (simulation.CheckFrame(iFrame)) {
+                            time = timeStart + (timeDelta * (double)(iFrame - 1));
+                            Array arrForceTorque = GetForceTorqueArrayFromWrapObject(iFrame);
+                            jointForceTorquePlotValue = GetJointForceTorquePlotValue(arrForceTorque, _jointGraphType, _valueGraphTypeString);
+                            dataSet.Add(time, jointForceTorquePlotValue);
+                        }
                     }
                 }
             }
-            simulation.SuspendSimulation();
+            finally
+            {
+                simulation.SuspendSimulation();
+            }
 
             return dataSet;
         }

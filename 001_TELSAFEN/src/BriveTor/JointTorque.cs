@@ -195,46 +195,52 @@ namespace BriveTor
             // The simulation is resumed only for reading results and is suspended again before
             // returning.
             simulation.ResumeSimulation();
-
-
-
-            Int32 noOfFrames = simulationSettings.No_Of_Frames;
-            Double stime = simulationSettings.Time_Start;
-            Double etime = simulationSettings.Time_End;
-            Double timeLen = etime - stime;
-            // Frames span start to end inclusive, so there are noOfFrames - 1 intervals; with the
-            // defaults 0 to 1 s and 50 frames the interval is 1/49 s. A single frame is at the start.
-            Double timeInterval = noOfFrames > 1 ? timeLen / (noOfFrames - 1) : 0.0;
-
-            Double timeVal = 0;
-            // Frame indices are 1-based and held in Int16, so the loop stops at 32767 before the
-            // counter would wrap round.
-            Int16 iFrame = 1;
-            Double plotVal = 0;
-
-
-            if (noOfFrames > 0)
+            try
             {
-                for (; iFrame > 0 && iFrame <= noOfFrames; iFrame++)
+
+
+
+                Int32 noOfFrames = simulationSettings.No_Of_Frames;
+                Double stime = simulationSettings.Time_Start;
+                Double etime = simulationSettings.Time_End;
+                Double timeLen = etime - stime;
+                // Frames span start to end inclusive, so there are noOfFrames - 1 intervals; with the
+                // defaults 0 to 1 s and 50 frames the interval is 1/49 s. A single frame is at the start.
+                Double timeInterval = noOfFrames > 1 ? timeLen / (noOfFrames - 1) : 0.0;
+
+                Double timeVal = 0;
+                // Frame indices are 1-based and held in Int16, so the loop stops at 32767 before the
+                // counter would wrap round.
+                Int16 iFrame = 1;
+                Double plotVal = 0;
+
+
+                if (noOfFrames > 0)
                 {
-                    if (simulation.CheckFrame(iFrame))
+                    for (; iFrame > 0 && iFrame <= noOfFrames; iFrame++)
                     {
-                        timeVal = stime + timeInterval * (iFrame - 1);
-                        Array forceTorqueArray = GetForceTorqueArrayFromWrapObject(iFrame); ;     // { label = Force i (N), label = Force j (N), label = Force k(N), 
-                        //                                                                        //  label = Torque i (Nm), label = Torque j (Nm), label = Torque k (Nm) }
+                        if (simulation.CheckFrame(iFrame))
+                        {
+                            timeVal = stime + timeInterval * (iFrame - 1);
+                            Array forceTorqueArray = GetForceTorqueArrayFromWrapObject(iFrame); ;     // { label = Force i (N), label = Force j (N), label = Force k(N), 
+                            //                                                                        //  label = Torque i (Nm), label = Torque j (Nm), label = Torque k (Nm) }
 
 
-                        plotVal = GetJointForceTorquePlotValue(forceTorqueArray, _jointGraphType, _valueGraphTypeString);
+                            plotVal = GetJointForceTorquePlotValue(forceTorqueArray, _jointGraphType, _valueGraphTypeString);
 
-                        // Times are dictionary keys, so two frames that map to the same time would
-                        // throw on Add.
-                        plotData.Add(timeVal, plotVal);
+                            // Times are dictionary keys, so two frames that map to the same time would
+                            // throw on Add.
+                            plotData.Add(timeVal, plotVal);
 
+                        }
                     }
-                }
-            } // if (noOfFrames > 0)
+                } // if (noOfFrames > 0)
 
-            simulation.SuspendSimulation();
+            }
+            finally
+            {
+                simulation.SuspendSimulation();
+            }
 
             return plotData;
         }

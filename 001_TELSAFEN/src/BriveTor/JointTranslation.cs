@@ -139,36 +139,42 @@ namespace BriveTor
 			// The solver stays resumed only while frames are read and is suspended again before
 			// returning.
 			simulation.ResumeSimulation();
-
-			int no_of_Frames = simulationSettings.No_Of_Frames;
-			double time_Start = simulationSettings.Time_Start;
-			double time_End = simulationSettings.Time_End;
-			double totalTime = time_End - time_Start;
-			// Frames span start to end inclusive: 11 frames from 0 to 1 s give a step of 0.1. A
-			// single frame is at the start time.
-			double timeStep = no_of_Frames > 1 ? totalTime / (no_of_Frames - 1) : 0.0;
-
-			double time = 0;
-			short iFrame = 1;
-			double forceTorquePlotValue = 0;
-			if (no_of_Frames > 0)
+			try
 			{
-				for (; iFrame > 0 && iFrame <= no_of_Frames; iFrame++)
+
+				int no_of_Frames = simulationSettings.No_Of_Frames;
+				double time_Start = simulationSettings.Time_Start;
+				double time_End = simulationSettings.Time_End;
+				double totalTime = time_End - time_Start;
+				// Frames span start to end inclusive: 11 frames from 0 to 1 s give a step of 0.1. A
+				// single frame is at the start time.
+				double timeStep = no_of_Frames > 1 ? totalTime / (no_of_Frames - 1) : 0.0;
+
+				double time = 0;
+				short iFrame = 1;
+				double forceTorquePlotValue = 0;
+				if (no_of_Frames > 0)
 				{
-					// Frames missing from the results are skipped, so the result may hold fewer
-					// points than frames.
-					if (simulation.CheckFrame(iFrame))
+					for (; iFrame > 0 && iFrame <= no_of_Frames; iFrame++)
 					{
-						time = time_Start + (timeStep) * (iFrame - 1);
-						Array array = (GetForceTorqueArrayFromWrapObject(iFrame));
-						forceTorquePlotValue = GetJointForceTorquePlotValue(array, _jointGraphType, _valueGraphTypeString);
-						// Keys are times, so two frames that produce the same time would throw on
-						// Add.
-						anArray.Add(time, forceTorquePlotValue);
+						// Frames missing from the results are skipped, so the result may hold fewer
+						// points than frames.
+						if (simulation.CheckFrame(iFrame))
+						{
+							time = time_Start + (timeStep) * (iFrame - 1);
+							Array array = (GetForceTorqueArrayFromWrapObject(iFrame));
+							forceTorquePlotValue = GetJointForceTorquePlotValue(array, _jointGraphType, _valueGraphTypeString);
+							// Keys are times, so two frames that produce the same time would throw on
+							// Add.
+							anArray.Add(time, forceTorquePlotValue);
+						}
 					}
 				}
 			}
-			simulation.SuspendSimulation();
+			finally
+			{
+				simulation.SuspendSimulation();
+			}
 			return anArray;
 		}
 

@@ -236,69 +236,74 @@ namespace TELSAFEN
 
             SimulationSettings simulationSettings = cadSession.CADAssembly.SimulationSettings;
 
-            // The simulation is resumed for the frame queries and suspended again after the loop;
-            // an exception thrown inside the loop skips the suspend.
+            // The simulation is resumed for the frame queries and suspended again after the loop,
+            // also when the loop throws.
             simulation.ResumeSimulation();
-
-            
-            //Number of frames in time
-            int noOfFrames = simulationSettings.No_Of_Frames;
-
-            //Start time
-            double timeStart = simulationSettings.Time_Start;
-
-            //End time
-            double timeEnd = simulationSettings.Time_End;
-
-            //double Time difference
-            double timeDiff = timeEnd - timeStart;
-
-            //Time step size
-            double timeStep = noOfFrames > 1 ? timeDiff / (noOfFrames - 1) : 0.0;
-
-            double frameTime = 0.0;
-
-            // The counter is Int16 because it is passed straight to
-            // GetForceTorqueArrayFromWrapObject; the loop stops at Int16.MaxValue (32767) before it
-            // would wrap round.
-            Int16 frame = 1;
-
-            double jointValue = 0.0;
-
-
-            //Check if simulation has been carried out for frames
-            if (noOfFrames > 0)
+            try
             {
 
-                //foreach frame
-                for (; frame > 0 && frame <= noOfFrames; frame += 1)
+            
+                //Number of frames in time
+                int noOfFrames = simulationSettings.No_Of_Frames;
+
+                //Start time
+                double timeStart = simulationSettings.Time_Start;
+
+                //End time
+                double timeEnd = simulationSettings.Time_End;
+
+                //double Time difference
+                double timeDiff = timeEnd - timeStart;
+
+                //Time step size
+                double timeStep = noOfFrames > 1 ? timeDiff / (noOfFrames - 1) : 0.0;
+
+                double frameTime = 0.0;
+
+                // The counter is Int16 because it is passed straight to
+                // GetForceTorqueArrayFromWrapObject; the loop stops at Int16.MaxValue (32767) before it
+                // would wrap round.
+                Int16 frame = 1;
+
+                double jointValue = 0.0;
+
+
+                //Check if simulation has been carried out for frames
+                if (noOfFrames > 0)
                 {
 
-                    // Frames that fail CheckFrame are skipped, so the result has no entry for them
-                    // and its times can have gaps; if none pass, an empty dictionary is returned.
-                    if (simulation.CheckFrame(frame))
+                    //foreach frame
+                    for (; frame > 0 && frame <= noOfFrames; frame += 1)
                     {
 
-                        //Get Frame time
-                        frameTime = timeStart + (timeStep) * (frame - 1);
+                        // Frames that fail CheckFrame are skipped, so the result has no entry for them
+                        // and its times can have gaps; if none pass, an empty dictionary is returned.
+                        if (simulation.CheckFrame(frame))
+                        {
 
-                        //Get Frame joint force
-                        Array forceTorqueArray = GetForceTorqueArrayFromWrapObject(frame);
+                            //Get Frame time
+                            frameTime = timeStart + (timeStep) * (frame - 1);
 
-                        //Get the correct force torque value
-                        jointValue = GetJointForceTorquePlotValue(forceTorqueArray, _jointGraphType, _valueGraphTypeString);
+                            //Get Frame joint force
+                            Array forceTorqueArray = GetForceTorqueArrayFromWrapObject(frame);
 
-                        //Save data to PlotData
-                        plotData.Add(frameTime, jointValue);
+                            //Get the correct force torque value
+                            jointValue = GetJointForceTorquePlotValue(forceTorqueArray, _jointGraphType, _valueGraphTypeString);
+
+                            //Save data to PlotData
+                            plotData.Add(frameTime, jointValue);
+
+                        }
 
                     }
-
                 }
             }
-
-            // This runs whether or not any frame was read, so the simulation always ends suspended
-            // on a normal return.
-            simulation.SuspendSimulation();
+            finally
+            {
+                // This runs whether or not any frame was read, so the simulation always ends
+                // suspended.
+                simulation.SuspendSimulation();
+            }
 
             return plotData;
 

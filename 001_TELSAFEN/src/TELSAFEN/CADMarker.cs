@@ -295,41 +295,47 @@ namespace TELSAFEN
             BriveTor.Simulation simulation = cadSession.CADAssembly.Simulation;
             BriveTor.SimulationSettings simulationSettings = cadSession.CADAssembly.SimulationSettings;
 
-            // The simulation is resumed to read frame data and suspended again before returning;
-            // if an exception is thrown in between, it stays resumed.
+            // The simulation is resumed to read frame data and suspended again before returning,
+            // also when an exception is thrown in between.
             simulation.ResumeSimulation();
-
-            int noOfFrames = simulationSettings.No_Of_Frames;
-            double timeStart = simulationSettings.Time_Start;
-            double timeEnd = simulationSettings.Time_End;
-            double timeInterval = timeEnd - timeStart;
-
-            // A single frame has no step and is plotted at the start time; with 0 frames the loop
-            // never runs.
-            double timeStep = noOfFrames > 1 ? timeInterval / (noOfFrames - 1) : 0.0;
-            double time = 0;
-            short i = 1;
-
-            double plotValue = 0;
-
-            if (noOfFrames > 0)
+            try
             {
 
-                // Frames are counted from 1, and a frame that CheckFrame rejects adds no entry.
-                // Equal times would make Dictionary.Add throw.
-                for (; i > 0 && i <= noOfFrames; i++)
+                int noOfFrames = simulationSettings.No_Of_Frames;
+                double timeStart = simulationSettings.Time_Start;
+                double timeEnd = simulationSettings.Time_End;
+                double timeInterval = timeEnd - timeStart;
+
+                // A single frame has no step and is plotted at the start time; with 0 frames the loop
+                // never runs.
+                double timeStep = noOfFrames > 1 ? timeInterval / (noOfFrames - 1) : 0.0;
+                double time = 0;
+                short i = 1;
+
+                double plotValue = 0;
+
+                if (noOfFrames > 0)
                 {
-                    if (simulation.CheckFrame(i))
+
+                    // Frames are counted from 1, and a frame that CheckFrame rejects adds no entry.
+                    // Equal times would make Dictionary.Add throw.
+                    for (; i > 0 && i <= noOfFrames; i++)
                     {
-                        time = timeStart + (timeStep * (i -1));
-                        System.Array _fullTransformationArray = this.GetTransformArrayFromWrapObj(i);
-                        // This is transformation matrix in ground frame
-                        plotValue = GetGraphPlotValue(_fullTransformationArray, _markerGraphType, _valueGraphTypeString);
-                        resultDict.Add(time, plotValue); 
+                        if (simulation.CheckFrame(i))
+                        {
+                            time = timeStart + (timeStep * (i -1));
+                            System.Array _fullTransformationArray = this.GetTransformArrayFromWrapObj(i);
+                            // This is transformation matrix in ground frame
+                            plotValue = GetGraphPlotValue(_fullTransformationArray, _markerGraphType, _valueGraphTypeString);
+                            resultDict.Add(time, plotValue); 
+                        }
                     }
                 }
             }
-            simulation.SuspendSimulation();
+            finally
+            {
+                simulation.SuspendSimulation();
+            }
             return resultDict;
         }
 
