@@ -147,9 +147,9 @@ namespace BriveTor
             
             // 0. Resume the Simulation.
             _simulationObj.ResumeSimulation();
+
             try
             {
-
                 // 1. Get No_of_Frames to Calcuate, Time_Start, Time_End ========================
                 int No_of_Frames = _simulationSettings.No_Of_Frames;
                 double Time_Start = _simulationSettings.Time_Start;

@@ -110,9 +110,9 @@ namespace BriveTor
             SimulationSettings simSettings = cadSession.CADAssembly.SimulationSettings;
             // The simulation is resumed only for the read and suspended again before returning.
             sim.ResumeSimulation();
+
             try
             {
-
                 int iterations_Step = simSettings.No_Of_Frames;
                 double timeStart = simSettings.Time_Start;
                 double timeEnd = simSettings.Time_End;

@@ -107,9 +107,9 @@ namespace BriveTor
             Simulation sim = cadSession.CADAssembly.Simulation;
             SimulationSettings simSettings = cadSession.CADAssembly.SimulationSettings;
             sim.ResumeSimulation();
+
             try
             {
-
                 int iterations_Step = simSettings.No_Of_Frames;
                 double timeStart = simSettings.Time_Start;
                 double timeEnd = simSettings.Time_End;

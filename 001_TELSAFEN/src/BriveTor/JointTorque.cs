@@ -195,11 +195,11 @@ namespace BriveTor
             // The simulation is resumed only for reading results and is suspended again before
             // returning.
             simulation.ResumeSimulation();
+
+
+
             try
             {
-
-
-
                 Int32 noOfFrames = simulationSettings.No_Of_Frames;
                 Double stime = simulationSettings.Time_Start;
                 Double etime = simulationSettings.Time_End;

@@ -139,9 +139,9 @@ namespace BriveTor
 			// The solver stays resumed only while frames are read and is suspended again before
 			// returning.
 			simulation.ResumeSimulation();
+
 			try
 			{
-
 				int no_of_Frames = simulationSettings.No_Of_Frames;
 				double time_Start = simulationSettings.Time_Start;
 				double time_End = simulationSettings.Time_End;

@@ -239,10 +239,10 @@ namespace TELSAFEN
             // The simulation is resumed for the frame queries and suspended again after the loop,
             // also when the loop throws.
             simulation.ResumeSimulation();
-            try
-            {
 
             
+            try
+            {
                 //Number of frames in time
                 int noOfFrames = simulationSettings.No_Of_Frames;
 

@@ -298,9 +298,9 @@ namespace TELSAFEN
             // The simulation is resumed to read frame data and suspended again before returning,
             // also when an exception is thrown in between.
             simulation.ResumeSimulation();
+
             try
             {
-
                 int noOfFrames = simulationSettings.No_Of_Frames;
                 double timeStart = simulationSettings.Time_Start;
                 double timeEnd = simulationSettings.Time_End;
