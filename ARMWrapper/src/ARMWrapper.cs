@@ -84,14 +84,12 @@ namespace ARMWrapper
             aCOM.Name = _name;
         }
         /// <summary>
-        /// The result is whatever array the engine returns. The six-element array allocated first
-        /// is replaced, so the length is set by the engine, not by this method.
+        /// The result is whatever array the engine returns, so the length is set by the engine, not
+        /// by this method.
         /// </summary>
         public System.Array GetForceTorqueData(short _iFrame)
         {
-            System.Array force = new Double[6];
-            force = aCOM.ForceTorqueDataInMarker(_iFrame, aCOM.MarkerI);
-            return force;
+            return aCOM.ForceTorqueDataInMarker(_iFrame, aCOM.MarkerI);
         }
     }
 
@@ -202,10 +200,7 @@ namespace ARMWrapper
         /// </summary>
         public Array GetPos4by4VelAccData(short _iFrame)
         {
-            Array aryMarkerData = new Double[28];
-            aryMarkerData = (Array)this.aCOM.Pos4by4VelAccData(_iFrame);
-
-            return aryMarkerData;
+            return (Array)this.aCOM.Pos4by4VelAccData(_iFrame);
         }
 
         /// <summary>
@@ -215,9 +210,7 @@ namespace ARMWrapper
         /// </summary>
         public double[] GetPos4by4VelAccData2(short _iFrame)
         {
-            double[] aryMarkerData = (double[])this.aCOM.Pos4by4VelAccData(_iFrame);
-
-            return aryMarkerData;
+            return (double[])this.aCOM.Pos4by4VelAccData(_iFrame);
         }
     }
 
@@ -314,10 +307,7 @@ namespace ARMWrapper
         /// </summary>
         public Array GetPos4by4VelAccData(short _iFrame)
         {
-            Array aryMarkerData = new Double[28];
-            aryMarkerData = (Array)this.aCOM.Pos4by4VelAccData(_iFrame);
-
-            return aryMarkerData;
+            return (Array)this.aCOM.Pos4by4VelAccData(_iFrame);
         }
     }
 
@@ -341,9 +331,7 @@ namespace ARMWrapper
         /// </summary>
         public System.Array GetForceTorqueData(short _iFrame)
         {
-            System.Array force = new Double[6];
-            force = aCOM.ForceTorqueDataInMarker(_iFrame, aCOM.MarkerI);
-            return force;
+            return aCOM.ForceTorqueDataInMarker(_iFrame, aCOM.MarkerI);
         }
     }
 
@@ -454,8 +442,7 @@ namespace ARMWrapper
         /// </summary>
         public RotationalMotion AddRotation()
         {
-            RotationalMotion outObject = new RotationalMotion(aCOM);
-            return outObject;
+            return new RotationalMotion(aCOM);
         }
 
         /// <summary>
@@ -464,9 +451,7 @@ namespace ARMWrapper
         /// </summary>
         public System.Array GetForceTorqueData(short _iFrame)
         {
-            System.Array force = new Double[6];
-            force = aCOM.ForceTorqueDataInMarker(_iFrame, aCOM.MarkerI);
-            return force;
+            return aCOM.ForceTorqueDataInMarker(_iFrame, aCOM.MarkerI);
         }
 
         /// <summary>
@@ -475,8 +460,7 @@ namespace ARMWrapper
         /// </summary>
         public ForceTorqueGeneral AddForceTorqueGeneral(Assembly _assembly)
         {
-            ForceTorqueGeneral outObject = new ForceTorqueGeneral(_assembly.ACOM);
-            return outObject;
+            return new ForceTorqueGeneral(_assembly.ACOM);
         }
     }
 
@@ -529,9 +513,7 @@ namespace ARMWrapper
         }
         public System.Array GetForceTorqueData(short _iFrame)
         {
-            System.Array force = new Double[6];
-            force = aCOM.ForceTorqueDataInMarker(_iFrame, aCOM.MarkerI);
-            return force;
+            return aCOM.ForceTorqueDataInMarker(_iFrame, aCOM.MarkerI);
         }
 
         public void SetOffset(double _offset)
@@ -593,9 +575,7 @@ namespace ARMWrapper
         }
         public System.Array GetForceTorqueData(short _iFrame)
         {
-            System.Array force = new Double[6];
-            force = aCOM.ForceTorqueDataInMarker(_iFrame, aCOM.MarkerI);
-            return force;
+            return aCOM.ForceTorqueDataInMarker(_iFrame, aCOM.MarkerI);
         }
     }
 
@@ -634,9 +614,7 @@ namespace ARMWrapper
         }
         public System.Array GetForceTorqueData(short _iFrame)
         {
-            System.Array force = new Double[6];
-            force = aCOM.ForceTorqueDataInMarker(_iFrame, aCOM.MarkerI);
-            return force;
+            return aCOM.ForceTorqueDataInMarker(_iFrame, aCOM.MarkerI);
         }
     }
 
@@ -651,8 +629,7 @@ namespace ARMWrapper
         #endregion
         public virtual Marker AddMarker()
         {
-            Marker outMarker = new Marker(cAssembly);
-            return outMarker;
+            return new Marker(cAssembly);
         }
 
     }
@@ -715,8 +692,7 @@ namespace ARMWrapper
         {
             CSMMarker partOrigin = (CSMMarker)aCOM.AddMarker();
             partOrigin.Name = "OriginMarker";
-            System.Array mFf = ARMWrapperClass.GetIdentityArray();
-            partOrigin.MFf = mFf;
+            partOrigin.MFf = ARMWrapperClass.GetIdentityArray();
         }
 
         /// <summary>
@@ -739,14 +715,12 @@ namespace ARMWrapper
         //Methods creates a new geometry related to this part
         public override Marker AddMarker()
         {
-            Marker outMarker = new Marker(aCOM);
-            return outMarker;
+            return new Marker(aCOM);
         }
 
         public MassMarker AddMassMarker()
         {
-            MassMarker outMarker = new MassMarker(aCOM);
-            return outMarker;
+            return new MassMarker(aCOM);
         }
 
         /// <summary>
@@ -755,8 +729,7 @@ namespace ARMWrapper
         /// </summary>
         public double[] Pos4by4VelAccData(short _frame)
         {
-            double[] outValue = (double[])aCOM.Pos4by4VelAccData(_frame);
-            return outValue;
+            return (double[])aCOM.Pos4by4VelAccData(_frame);
         }
 
         #endregion
@@ -836,9 +809,7 @@ namespace ARMWrapper
         }
         public System.Array GetForceTorqueData(short _iFrame)
         {
-            System.Array force = new Double[6];
-            force = aCOM.ForceTorqueDataInMarker(_iFrame, aCOM.MarkerI);
-            return force;
+            return aCOM.ForceTorqueDataInMarker(_iFrame, aCOM.MarkerI);
         }
     }
 
@@ -894,9 +865,7 @@ namespace ARMWrapper
 
         public System.Array GetForceTorqueData(short _iFrame)
         {
-            System.Array force = new Double[6];
-            force = aCOM.ForceTorqueDataInMarker(_iFrame, aCOM.MarkerI);
-            return force;
+            return aCOM.ForceTorqueDataInMarker(_iFrame, aCOM.MarkerI);
         }
     }
 
@@ -951,9 +920,7 @@ namespace ARMWrapper
 
         public System.Array GetForceTorqueData(short _iFrame)
         {
-            System.Array force = new Double[6];
-            force = aCOM.ForceTorqueDataInMarker(_iFrame, aCOM.MarkerI);
-            return force;
+            return aCOM.ForceTorqueDataInMarker(_iFrame, aCOM.MarkerI);
         }
     }
 
@@ -984,28 +951,23 @@ namespace ARMWrapper
         #endregion
         public virtual System.Array aAIJ()
         {
-            System.Array anarrayoffloat = aCOM.aAIJ();
-            return anarrayoffloat;
+            return aCOM.aAIJ();
         }
         public virtual System.Array cBryantAngleIJ()
         {
-            System.Array anarrayoffloat = aCOM.cBryantAngleIJ();
-            return anarrayoffloat;
+            return aCOM.cBryantAngleIJ();
         }
         public virtual System.Array ForceTorqueData(short _frame)
         {
-            System.Array anarrayoffloat = aCOM.ForceTorqueData(_frame);
-            return anarrayoffloat;
+            return aCOM.ForceTorqueData(_frame);
         }
         public virtual System.String FullName()
         {
-            string astring = aCOM.FullName();
-            return astring;
+            return aCOM.FullName();
         }
         public virtual System.Array rIJI()
         {
-            System.Array anarrayoffloat = aCOM.rIJI();
-            return anarrayoffloat;
+            return aCOM.rIJI();
         }
     }
 
@@ -1078,9 +1040,7 @@ namespace ARMWrapper
 
         public System.Array GetForceTorqueData(short _iFrame)
         {
-            System.Array force = new Double[6];
-            force = aCOM.ForceTorqueDataInMarker(_iFrame, aCOM.MarkerI);
-            return force;
+            return aCOM.ForceTorqueDataInMarker(_iFrame, aCOM.MarkerI);
         }
     }
 
@@ -1128,9 +1088,7 @@ namespace ARMWrapper
         }
         public System.Array GetForceTorqueData(short _iFrame)
         {
-            System.Array force = new Double[6];
-            force = aCOM.ForceTorqueDataInMarker(_iFrame, aCOM.MarkerI);
-            return force;
+            return aCOM.ForceTorqueDataInMarker(_iFrame, aCOM.MarkerI);
         }
     }
 
@@ -1222,14 +1180,12 @@ namespace ARMWrapper
 
         public RotationalMotion AddRotation()
         {
-            RotationalMotion outObject = new RotationalMotion(aCOM);
-            return outObject;
+            return new RotationalMotion(aCOM);
         }
 
         public TranslationalMotion AddTranslation()
         {
-            TranslationalMotion outObject = new TranslationalMotion(aCOM);
-            return outObject;
+            return new TranslationalMotion(aCOM);
         }
 
         public void SetName(string _name)
@@ -1249,15 +1205,12 @@ namespace ARMWrapper
 
         public System.Array GetForceTorqueData(short _iFrame)
         {
-            System.Array force = new Double[6];
-            force = aCOM.ForceTorqueDataInMarker(_iFrame, aCOM.MarkerI);
-            return force;
+            return aCOM.ForceTorqueDataInMarker(_iFrame, aCOM.MarkerI);
         }
 
         public ForceTorqueGeneral AddForceTorqueGeneral(Assembly _assembly)
         {
-            ForceTorqueGeneral outObject = new ForceTorqueGeneral(_assembly.ACOM);
-            return outObject;
+            return new ForceTorqueGeneral(_assembly.ACOM);
         }
     }
 
@@ -1279,9 +1232,7 @@ namespace ARMWrapper
         #endregion
         public System.Array GetForceTorqueData(short _iFrame)
         {
-            System.Array force = new Double[6];
-            force = aCOM.ForceTorqueDataInMarker(_iFrame, aCOM.MarkerI);
-            return force;
+            return aCOM.ForceTorqueDataInMarker(_iFrame, aCOM.MarkerI);
         }
     }
 
@@ -1376,9 +1327,7 @@ namespace ARMWrapper
 
         public System.Array GetForceTorqueData(short _iFrame)
         {
-            System.Array force = new Double[6];
-            force = aCOM.ForceTorqueDataInMarker(_iFrame, aCOM.MarkerI);
-            return force;
+            return aCOM.ForceTorqueDataInMarker(_iFrame, aCOM.MarkerI);
         }
     }
 

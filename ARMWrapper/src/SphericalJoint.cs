@@ -36,13 +36,8 @@ namespace ARMWrapper
 
         public Array GetForceTorqueData(short _iFrame)
         {
-            Array aData = new double[6] ;
-
-            // The six values are read at marker I, so MarkerI must be set before calling; the
-            // preallocated array is replaced by whatever the COM call returns.
-            aData = aCOM.ForceTorqueDataInMarker(_iFrame, aCOM.MarkerI);
-
-            return aData;
+            // The six values are read at marker I, so MarkerI must be set before calling.
+            return aCOM.ForceTorqueDataInMarker(_iFrame, aCOM.MarkerI);
         }
     }
 }
