@@ -197,9 +197,7 @@ namespace BriveTor
         #region retreival functions
         protected override Array GetForceTorqueArrayFromWrapObject(short _iFrame)
         {
-            Array forceTorqueArray = new double[6];
-            forceTorqueArray = this.forceTorqueGeneral.GetForceTorqueData(_iFrame);
-            return forceTorqueArray;
+            return this.forceTorqueGeneral.GetForceTorqueData(_iFrame);
         }
         #endregion
 

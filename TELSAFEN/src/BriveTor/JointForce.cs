@@ -163,10 +163,7 @@ namespace BriveTor
 
         protected override System.Array GetForceTorqueArrayFromWrapObject(short _iFrame)
         {
-            // The preallocated array is replaced by whatever the wrapper returns.
-            System.Array arrayForceTorque = new double[6];
-            arrayForceTorque = wrapObj.GetForceTorqueData(_iFrame);
-            return arrayForceTorque;
+            return wrapObj.GetForceTorqueData(_iFrame);
         }
     }
 }

@@ -200,9 +200,7 @@ namespace BriveTor
         /// </summary>
         protected virtual System.Array GetForceTorqueArrayFromWrapObject(short _iFrame)
         {
-            System.Array _jointGraphData_ReturnObject = new double[6];    // Nothing selected
-
-            return _jointGraphData_ReturnObject;
+            return new double[6];    // Nothing selected
         }
 
         /// <summary>

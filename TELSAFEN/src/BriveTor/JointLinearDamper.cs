@@ -19,9 +19,7 @@ namespace BriveTor
 
         public override string GetEquation()
         {
-            string equation = CADSession.GetValidString(m_value) + "*vIJKi(self, I, 3)";
-
-            return equation;
+            return CADSession.GetValidString(m_value) + "*vIJKi(self, I, 3)";
         }
 
         public void PopulateCADItem()
@@ -133,9 +131,7 @@ namespace BriveTor
 
         protected override Array GetForceTorqueArrayFromWrapObject(short _iFrame)
         {
-            Array tmpArray = new double[6];
-            tmpArray = forceTorqueGeneral.GetForceTorqueData(_iFrame);
-            return tmpArray;
+            return forceTorqueGeneral.GetForceTorqueData(_iFrame);
         }
     }
 }

@@ -28,8 +28,7 @@ namespace BriveTor
 
         public override string GetEquation()
         {
-            string equation = TELSAFEN.CADSession.GetValidString(this.m_value) + "*omeIJKi(self, I, 3)";
-            return equation;
+            return TELSAFEN.CADSession.GetValidString(this.m_value) + "*omeIJKi(self, I, 3)";
         }
 
         public void PopulateCADItem()
@@ -157,10 +156,7 @@ namespace BriveTor
 
         protected override Array GetForceTorqueArrayFromWrapObject(short _iFrame)
         {
-            // This array is replaced by the wrapper's result, so its size has no effect.
-            System.Array temp = new double[6];
-            temp = this.forceTorqueGeneral.GetForceTorqueData(_iFrame);
-            return temp;
+            return this.forceTorqueGeneral.GetForceTorqueData(_iFrame);
         }
     }
 

@@ -26,8 +26,7 @@ namespace BriveTor
         {
             double offset_Radian = TELSAFEN.CADSession.ConvertDegreeToRadians(offset);
             double m_value_Radian = m_value;
-            string equation = TELSAFEN.CADSession.GetValidString(m_value_Radian) + "*(angleIJz(self) - " + TELSAFEN.CADSession.GetValidString(offset_Radian) + ")";
-            return equation;
+            return TELSAFEN.CADSession.GetValidString(m_value_Radian) + "*(angleIJz(self) - " + TELSAFEN.CADSession.GetValidString(offset_Radian) + ")";
         }
 
         public void PopulateCADItem()
@@ -152,13 +151,11 @@ namespace BriveTor
 
 
         /// <summary>
-        /// The preallocated array is overwritten by the wrapper's result.
+        /// The wrapper's result for the frame.
         /// </summary>
         protected override Array GetForceTorqueArrayFromWrapObject(short _iFrame)
         {
-            System.Array temp = new double[6];
-            temp = this.forceTorqueGeneral.GetForceTorqueData(_iFrame);
-            return temp;
+            return this.forceTorqueGeneral.GetForceTorqueData(_iFrame);
         }
     }
 }

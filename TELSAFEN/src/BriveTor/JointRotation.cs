@@ -184,9 +184,7 @@ namespace BriveTor {
         }
 
         protected override Array GetForceTorqueArrayFromWrapObject(short _iFrame) {
-            Array arrForceTorque = new double[6];
-            arrForceTorque = wrapObj.GetForceTorqueData(_iFrame);
-            return arrForceTorque;
+            return wrapObj.GetForceTorqueData(_iFrame);
         }
 
         protected override string GetInputGraphEquation() {

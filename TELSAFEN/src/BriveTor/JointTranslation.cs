@@ -180,9 +180,7 @@ namespace BriveTor
 
 		protected override Array GetForceTorqueArrayFromWrapObject(short _iFrame)
 		{
-			Array forceTorqueArray = new double[6];
-			forceTorqueArray = this.wrapObj.GetForceTorqueData(_iFrame);
-			return forceTorqueArray;
+			return this.wrapObj.GetForceTorqueData(_iFrame);
 		}
 
 		protected override string GetInputGraphEquation()

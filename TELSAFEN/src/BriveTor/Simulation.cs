@@ -54,14 +54,12 @@ namespace BriveTor
 
         internal bool CheckFrame(short _frame)
         {
-            bool isValid = cadSession.ARMWrapperClass.CheckFrame(_frame);
-            return isValid;
+            return cadSession.ARMWrapperClass.CheckFrame(_frame);
         }
 
         internal string Messages()
         {
-            string messages = cadSession.ARMWrapperClass.Messages();
-            return messages;
+            return cadSession.ARMWrapperClass.Messages();
         }
 
         internal void PopulateSimData(short _frame)
@@ -70,10 +68,9 @@ namespace BriveTor
             // 4x4 pose, are kept for playback.
             foreach (CADPart part in cadAssembly.PartsList)
             {
-                double[] array = new double[28];
                 //Only first 16 items are of interest
                 double[] array16 = new double[16];  
-                array = part.WrapObj.Pos4by4VelAccData(_frame);
+                double[] array = part.WrapObj.Pos4by4VelAccData(_frame);
                 Array.Copy(array, 0, array16, 0, 16);
                 part.AddSimData(array16);
             }
@@ -84,9 +81,7 @@ namespace BriveTor
 
         internal bool IsSimulating()
         {
-            bool isSim = cadSession.ARMWrapperClass.IsSimulating();
-
-            return isSim;
+            return cadSession.ARMWrapperClass.IsSimulating();
         }
 
         internal void DebugASM()

@@ -50,9 +50,7 @@ namespace BriveTor
             Double timeLen = this.timeEnd - this.timeStart;
             // Same inclusive spacing as the plot code: the defaults give 1/49 s per frame; with
             // one frame the divisor is zero and the result is infinite or NaN.
-            Double timeInterval = timeLen / (this.noOfFrames - 1); ;
-            
-            return timeInterval;
+            return timeLen / (this.noOfFrames - 1);
 
         }
     }

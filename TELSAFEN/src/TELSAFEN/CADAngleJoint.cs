@@ -64,9 +64,7 @@ namespace TELSAFEN
     /// </summary>
     protected override Array GetForceTorqueArrayFromWrapObject(short _iFrame)
     {
-      Array array = (Array) new double[6];
-      array = this.wrapObj.GetForceTorqueData(_iFrame);
-      return array;
+      return this.wrapObj.GetForceTorqueData(_iFrame);
     }
   }
 }

@@ -59,13 +59,11 @@ namespace TELSAFEN
         }
 
         /// <summary>
-        /// The six-element array is replaced by the wrapper's returned data.
+        /// The wrapper's returned data for the frame.
         /// </summary>
         protected override Array GetForceTorqueArrayFromWrapObject(short _iFrame)
         {
-            System.Array temp = new double[6];
-            temp = this.wrapObj.GetForceTorqueData(_iFrame);
-            return temp;
+            return this.wrapObj.GetForceTorqueData(_iFrame);
         }
     }
 }

@@ -310,18 +310,13 @@ namespace TELSAFEN
         }
 
         /// <summary>
-        /// The wrap object must be a RelativeConstraintSet, otherwise the cast throws
-        /// InvalidCastException. The array it returns is read as three force components at indices
+        /// The array the wrap object returns is read as three force components at indices
         /// 0 to 2 followed by three torque components at indices 3 to 5.
         /// </summary>
         protected virtual Array GetForceTorqueArrayFromWrapObject(Int16 _iFrame)
         {
 
-            Array retData = new Double[6];
-
-            retData = ((RelativeConstraintSet)ad).GetForceTorqueData(_iFrame);
-
-            return retData;
+            return ad.GetForceTorqueData(_iFrame);
 
         }
 
@@ -769,9 +764,7 @@ namespace TELSAFEN
 
             Direction firstAxis = Direction.Create(1, 0, 0);
             Direction secondAxis = Direction.Create(0, 1, 0);
-            Frame returnFrame = Frame.Create(_point, firstAxis, secondAxis);
-
-            return returnFrame;
+            return Frame.Create(_point, firstAxis, secondAxis);
 
         }
 
@@ -801,11 +794,7 @@ namespace TELSAFEN
 
             Direction directionThree = Direction.Cross(lineDirection, directionTwo);
 
-            Frame frame = Frame.Create(_line.Origin, directionTwo, directionThree);
-
-
-
-            return frame;
+            return Frame.Create(_line.Origin, directionTwo, directionThree);
 
         }
 
@@ -835,9 +824,7 @@ namespace TELSAFEN
 
                 // The inverse must be on the left: it undoes the placement after the given
                 // transform has been applied.
-                Matrix transF = cadPartPlacementInverse * _transF;
-
-                return transF;
+                return cadPartPlacementInverse * _transF;
 
             }
         }

@@ -57,9 +57,7 @@ namespace TELSAFEN
         }
         protected override Array GetForceTorqueArrayFromWrapObject(short _iFrame)
         {
-            Array forceTorqueArray = new double[6];
-            forceTorqueArray = wrapObj.GetForceTorqueData(_iFrame);
-            return forceTorqueArray;
+            return wrapObj.GetForceTorqueData(_iFrame);
         }
     }
            /// <summary>
@@ -168,9 +166,7 @@ namespace TELSAFEN
         
         protected override Array GetForceTorqueArrayFromWrapObject(short _iFrame)
         {
-            Array forceTorqueArray = new double[6];
-            forceTorqueArray = wrapObj.GetForceTorqueData(_iFrame);            
-            return forceTorqueArray;
+            return wrapObj.GetForceTorqueData(_iFrame);
         }
     }
 
@@ -292,9 +288,7 @@ namespace TELSAFEN
         /// <returns></returns>
         protected override Array GetForceTorqueArrayFromWrapObject(short _iFrame)
         {
-            Array forceTorqueArray = new double[6];
-            forceTorqueArray = wrapObj.GetForceTorqueData(_iFrame);
-            return forceTorqueArray;
+            return wrapObj.GetForceTorqueData(_iFrame);
         }
         /// <summary>
          ///Method to check whether any joint input is enabled or not.

@@ -341,13 +341,10 @@ namespace TELSAFEN
 
         protected virtual System.Array GetTransformArrayFromWrapObj(short _iFrame)
         {
-            // Get 28 length array
-            System.Array _fullTransformationArray = new double[28];
-            // The array returned replaces the one allocated above. Its first 16 values are the 4x4
+            // Get 28 length array: its first 16 values are the 4x4
             // transform in row order, so the translation is at 3, 7 and 11; velocity is at 16 to
             // 18 and acceleration at 22 to 24.
-            _fullTransformationArray = this.am.GetPos4by4VelAccData(_iFrame);
-            return _fullTransformationArray;
+            return this.am.GetPos4by4VelAccData(_iFrame);
         }
 
         protected double GetGraphPlotValue(System.Array _fullTransformArray, BriveTor.MarkerGraphType _markerGraphType, string _valueGraphTypeString)
@@ -477,10 +474,9 @@ namespace TELSAFEN
             SpaceClaim.Api.V9.Geometry.Vector _fVector = SpaceClaim.Api.V9.Geometry.Vector.Create((double)_vectorArrayF.GetValue(3), (double)_vectorArrayF.GetValue(4), (double)_vectorArrayF.GetValue(5));
 
             // Get the transformation matrix and velocity and acceloration
-            double[] _fullTransformArray = new double[28];
             double[] _4x4TransformArray = new double[16];
 
-            _fullTransformArray = this.am.GetPos4by4VelAccData2(_iFrame);
+            double[] _fullTransformArray = this.am.GetPos4by4VelAccData2(_iFrame);
             // Only the 4x4 transform is kept from the 28 values; the velocity and acceleration
             // data are dropped.
             System.Array.Copy(_fullTransformArray, 0, _4x4TransformArray, 0, 16);
@@ -495,8 +491,7 @@ namespace TELSAFEN
             SpaceClaim.Api.V9.Geometry.Vector _fVectorM = _transformationMatrix.Inverse * _fVector;
            
 
-            System.Array _resultArrayM = new double[] { _rVectorM.X, _rVectorM.Y, _rVectorM.Z, _fVectorM.X, _fVectorM.Y, _fVectorM.Z };
-            return _resultArrayM;
+            return new double[] { _rVectorM.X, _rVectorM.Y, _rVectorM.Z, _fVectorM.X, _fVectorM.Y, _fVectorM.Z };
         }
     }
 }

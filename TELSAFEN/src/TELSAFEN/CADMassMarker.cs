@@ -175,9 +175,7 @@ namespace TELSAFEN
             try
             {
                 // Get 28 length array
-                System.Array _fullTransformationArray = new double[28];
-                _fullTransformationArray = this.wrapObj.GetPos4by4VelAccData(_iFrame);
-                return _fullTransformationArray;
+                return this.wrapObj.GetPos4by4VelAccData(_iFrame);
             }
             catch (Exception ex)
             {

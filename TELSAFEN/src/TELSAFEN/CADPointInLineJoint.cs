@@ -63,11 +63,7 @@ namespace TELSAFEN
          /// </summary>
          protected override Array GetForceTorqueArrayFromWrapObject(Int16 _iFrame)
         {
-            Array forceValue1 = new double[6];
-            
-            forceValue1 = this.wrapObj.GetForceTorqueData(_iFrame);
-
-            return forceValue1;    // { label = Force i (N), label = Force j (N), label = Force k(N), 
+            return this.wrapObj.GetForceTorqueData(_iFrame);    // { label = Force i (N), label = Force j (N), label = Force k(N), 
                                                                                       //       label = Torque i (Nm), label = Torque j (Nm), label = Torque k (Nm) }
         }
 	}

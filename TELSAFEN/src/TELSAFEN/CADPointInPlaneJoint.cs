@@ -70,9 +70,7 @@ namespace TELSAFEN
         /// </summary>
         protected override System.Array GetForceTorqueArrayFromWrapObject(short _iFrame)
         {
-            System.Array arrayForceTorque = new double[6];
-            arrayForceTorque = wrapObj.GetForceTorqueData(_iFrame);
-            return arrayForceTorque;
+            return wrapObj.GetForceTorqueData(_iFrame);
         }
     }
 }

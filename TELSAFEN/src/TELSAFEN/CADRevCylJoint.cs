@@ -70,11 +70,8 @@ namespace TELSAFEN
         //
         protected override System.Array GetForceTorqueArrayFromWrapObject(Int16 _iFrame)
 		{
-			// This six-element array is replaced by the wrapper's result, so the returned length
-			// comes from GetForceTorqueData.
-			System.Array arrForceTorqueData = new Double[6];
-			arrForceTorqueData = this.wrapObj.GetForceTorqueData(_iFrame);
-			return arrForceTorqueData;
+			// The returned length comes from GetForceTorqueData.
+			return this.wrapObj.GetForceTorqueData(_iFrame);
 		}
 	}
 }

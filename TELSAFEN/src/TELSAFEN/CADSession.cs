@@ -188,8 +188,7 @@ namespace TELSAFEN
         {
             // For example, 90 degrees gives 90 * (3.14159... / 180), which is about 1.5708
             // radians.
-            double result = _degree * (Math.PI / 180);
-            return result;
+            return _degree * (Math.PI / 180);
         }
 
         public static string GetValidString(double _input)
@@ -207,8 +206,7 @@ namespace TELSAFEN
         {
             // Reads a dot as the decimal separator whatever the user's culture is, matching
             // GetValidString.
-            double value = Convert.ToDouble(_input, System.Globalization.CultureInfo.InvariantCulture);
-            return value;
+            return Convert.ToDouble(_input, System.Globalization.CultureInfo.InvariantCulture);
         }
     }
 }

@@ -43,9 +43,7 @@ namespace TELSAFEN
 
         protected override Array GetForceTorqueArrayFromWrapObject(short _iFrame)
         {
-            Array tmpArray = new double[6];
-            tmpArray = wrapObj.GetForceTorqueData(_iFrame);
-            return tmpArray;
+            return wrapObj.GetForceTorqueData(_iFrame);
         }
     }    
 }

@@ -185,21 +185,18 @@ namespace TELSAFEN
 		{
 			// Column 1 of the rotation part holds the marker's local Y axis expressed in world
 			// coordinates.
-			Direction dir = Direction.Create(_matrix[0, 1], _matrix[1, 1], _matrix[2, 1]);
-			return dir;
+			return Direction.Create(_matrix[0, 1], _matrix[1, 1], _matrix[2, 1]);
 		}
 
 		private Direction GetDirZFromMarker(Matrix _matrix)
 		{
-			Direction dir = Direction.Create(_matrix[0, 2], _matrix[1, 2], _matrix[2, 2]);
-			return dir;
+			return Direction.Create(_matrix[0, 2], _matrix[1, 2], _matrix[2, 2]);
 		}
 
 		private static Point GetPositionOfMatrix(Matrix _matrix)
 		{
 			// Column 3 of the matrix holds the translation, which is the marker's origin.
-			Point temp = Point.Create(_matrix[0, 3], _matrix[1, 3], _matrix[2, 3]);
-			return temp;
+			return Point.Create(_matrix[0, 3], _matrix[1, 3], _matrix[2, 3]);
 		}
 	}
 }

@@ -110,9 +110,7 @@ namespace TELSAFEN
             Direction direction1 = Direction.Create(_array[0], _array[4], _array[8]);
             Direction direction2 = Direction.Create(_array[1], _array[5], _array[9]);
             Frame frame = Frame.Create(origin, direction1, direction2);
-            Matrix matrix = Matrix.CreateMapping(frame);
-
-            return matrix;
+            return Matrix.CreateMapping(frame);
         }
 
         public static string GetProductName()
@@ -176,14 +174,12 @@ namespace TELSAFEN
             Point origin = Point.Create(_matrix[0, 3], _matrix[1, 3], _matrix[2, 3]);
             Direction dirx = Direction.Create(_matrix[0, 0], _matrix[1, 0], _matrix[2, 0]);
             Direction diry = Direction.Create(_matrix[0, 1], _matrix[1, 1], _matrix[2, 1]);
-            Frame frame = Frame.Create(origin, dirx, diry);
-            return frame;
+            return Frame.Create(origin, dirx, diry);
         }
 
         internal static Matrix GetMatrixFromFrame(Frame _frame)
         {
-            Matrix matrix = Matrix.CreateMapping(_frame);
-            return matrix;
+            return Matrix.CreateMapping(_frame);
         }
 
         public static string GetPartName(Part partMaster)
@@ -315,7 +311,7 @@ namespace TELSAFEN
         /// </summary>
         public static System.Drawing.Color GetRandomColor()
         {
-            System.Drawing.Color color = System.Drawing.Color.Gray; ;
+            System.Drawing.Color color = System.Drawing.Color.Gray;
 
             if (colorIndex < 20)
             {
