@@ -135,10 +135,10 @@ public class JointInputSlipsTests
         Color color = Color.Empty;
         for (int i = 0; i < 20; i++)
         {
-            color = TELSAFENGlobal.GetRandomColor();
+            color = TELSAFENGlobal.GetNextColor();
         }
 
         Assert.Equal(Color.Violet, color);
-        Assert.Equal(Color.Aqua, TELSAFENGlobal.GetRandomColor());
+        Assert.Equal(Color.Aqua, TELSAFENGlobal.GetNextColor());
     }
 }

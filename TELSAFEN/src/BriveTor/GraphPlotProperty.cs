@@ -54,7 +54,7 @@ namespace BriveTor
 
             // Draws the next colour from the shared cycle, so TELSAFENGlobal.PopulateColorList must
             // have run before any of these is built.
-            color = TELSAFEN.TELSAFENGlobal.GetRandomColor();
+            color = TELSAFEN.TELSAFENGlobal.GetNextColor();
         }
 
         public GraphPlot GetParentGraphPlot()

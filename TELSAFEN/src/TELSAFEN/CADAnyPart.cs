@@ -12,15 +12,15 @@ namespace TELSAFEN
         private SpaceClaim.Api.V9.Part cadInstance;
         protected double[] transArrayF;
         protected Matrix transMatrixF;
-        protected ARMWrapper.AnyPart ai;
+        protected ARMWrapper.AnyPart anyPartWrapObj;
         protected CADMarker cadOriginMarker;
         protected CADMassMarker cadMassMarker;
 
         #region properties
         public ARMWrapper.AnyPart WrapObj
         {
-            get { return ai; }
-            set { ai = value; }
+            get { return anyPartWrapObj; }
+            set { anyPartWrapObj = value; }
         }
 
         public double[] TransArrayF

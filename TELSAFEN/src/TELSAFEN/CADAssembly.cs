@@ -463,7 +463,7 @@ namespace TELSAFEN
             cadSession.ARMWrapperClass = new ARMWrapper.ARMWrapperClass();
             wrapObj = cadSession.ARMWrapperClass.Assembly;
             // The base WrapObj, read through a CADAnyPart, is the same engine assembly.
-            ai = wrapObj;
+            anyPartWrapObj = wrapObj;
             cadSession.ARMWrapperClass.SetGravity(gravitySettings.GetGravityArray());
             cadSession.ARMWrapperClass.SetTimeSettings(simulationSettings.Time_Start, simulationSettings.Time_End, simulationSettings.No_Of_Frames, simulationSettings.Error_Tolerance);
 

@@ -22,7 +22,7 @@ namespace TELSAFEN
     public class CADJoint : CADItem
     {
 
-        protected Joint ad; //Object of the corresponding wrapper class
+        protected Joint jointWrapObj; //Object of the corresponding wrapper class
 
         protected CADAssembly parentCADAssembly; //Parent CADAssembly in the tree hierarchy-
 
@@ -53,8 +53,8 @@ namespace TELSAFEN
 
         public Joint WrapObj
         {
-            get { return ad; }
-            set { ad = value; }
+            get { return jointWrapObj; }
+            set { jointWrapObj = value; }
         }
 
         public CADAssembly ParentCADAssembly
@@ -316,7 +316,7 @@ namespace TELSAFEN
         protected virtual Array GetForceTorqueArrayFromWrapObject(Int16 _iFrame)
         {
 
-            return ad.GetForceTorqueData(_iFrame);
+            return jointWrapObj.GetForceTorqueData(_iFrame);
 
         }
 

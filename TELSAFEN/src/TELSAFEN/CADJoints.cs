@@ -125,11 +125,11 @@ namespace TELSAFEN
             // joint sits in the assembly.
             SpaceClaim.Api.V9.Geometry.Matrix marker2to1Mat = marker1MatInv * marker2Mat;
 
-            double trans = marker2to1Mat[0, 0];
-            double rotat = marker2to1Mat[0, 1];
+            double x = marker2to1Mat[0, 0];
+            double y = marker2to1Mat[0, 1];
             // Angle in radians from entries [0,0] and [0,1] of the relative matrix, in the range
             // -pi to pi.
-            double angle = Math.Atan2(rotat, trans);
+            double angle = Math.Atan2(y, x);
             // When the Z axes are nearly aligned (entry [2,2] at 0.99 or more) the sign is
             // flipped. Antiparallel axes keep the raw sign.
             if ((marker2to1Mat[2, 2]) >= 0.99) angle = -angle;

@@ -24,7 +24,7 @@ namespace TELSAFEN
     public class CADMarker : CADItem
     {
         protected CoordinateSystem cadInstance;
-        protected Marker am;
+        protected Marker markerWrapObj;
         protected CADAnyPart parentCADAnyPart;
         
         protected Color traceColor = Color.Maroon;
@@ -58,11 +58,11 @@ namespace TELSAFEN
         {
             get
             {
-                return this.am;
+                return this.markerWrapObj;
             }
             set
             {
-                this.am = value;
+                this.markerWrapObj = value;
             }
 
         }
@@ -231,36 +231,36 @@ namespace TELSAFEN
 
         public string GetXMLStringForTrace()
         {
-            XmlDocument oTXMLDocument = new System.Xml.XmlDocument();
-            System.Xml.XmlDeclaration oTXMLDeclaration = oTXMLDocument.CreateXmlDeclaration("1.0", null, null);
+            XmlDocument xmlDocument = new System.Xml.XmlDocument();
+            System.Xml.XmlDeclaration xmlDeclaration = xmlDocument.CreateXmlDeclaration("1.0", null, null);
 
-            oTXMLDocument.AppendChild(oTXMLDeclaration);
-            XmlElement oTXMLElementTopConstruct = oTXMLDocument.CreateElement("Document");
+            xmlDocument.AppendChild(xmlDeclaration);
+            XmlElement documentElement = xmlDocument.CreateElement("Document");
 
-            oTXMLDocument.AppendChild(oTXMLElementTopConstruct);
+            xmlDocument.AppendChild(documentElement);
 
-            XmlElement oTXMLElementTargetConstruct = oTXMLDocument.CreateElement("TraceColor");
-            oTXMLElementTargetConstruct.InnerText = this.traceColor.Name;
-            oTXMLElementTopConstruct.AppendChild(oTXMLElementTargetConstruct);
+            XmlElement traceColorElement = xmlDocument.CreateElement("TraceColor");
+            traceColorElement.InnerText = this.traceColor.Name;
+            documentElement.AppendChild(traceColorElement);
 
-            return oTXMLDocument.OuterXml;
+            return xmlDocument.OuterXml;
         }
 
         public override void ConvertToARM()
         {
             try
             {
-                Marker _am;
+                Marker _marker;
                 if (this.parentCADAnyPart is CADPart)
                 {
 
                     // The marker must be added to the parent's motion object, so the parent must
                     // be converted before its markers.
-                    _am = ((AnyPart)((CADPart)this.parentCADAnyPart).WrapObj).AddMarker();
+                    _marker = ((AnyPart)((CADPart)this.parentCADAnyPart).WrapObj).AddMarker();
                 }
                 else
-                    _am = ((AnyPart)((CADAssembly)this.parentCADAnyPart).WrapObj).AddMarker();
-                this.am = _am;
+                    _marker = ((AnyPart)((CADAssembly)this.parentCADAnyPart).WrapObj).AddMarker();
+                this.markerWrapObj = _marker;
                 this.PopulateWrapObject();
             }
             catch (Exception ex)
@@ -271,10 +271,10 @@ namespace TELSAFEN
 
         private void PopulateWrapObject()
         {
-            this.am.SetName(this.name);
+            this.markerWrapObj.SetName(this.name);
 
-            System.Array _vectorArr3Mf = this.GetMarkerTransformationf();
-            this.am.SetMFf(_vectorArr3Mf);
+            System.Array _arrayMFf = this.GetMarkerTransformationf();
+            this.markerWrapObj.SetMFf(_arrayMFf);
         }
 
         private System.Array GetMarkerTransformationf()
@@ -344,7 +344,7 @@ namespace TELSAFEN
             // Get 28 length array: its first 16 values are the 4x4
             // transform in row order, so the translation is at 3, 7 and 11; velocity is at 16 to
             // 18 and acceleration at 22 to 24.
-            return this.am.GetPos4by4VelAccData(_iFrame);
+            return this.markerWrapObj.GetPos4by4VelAccData(_iFrame);
         }
 
         protected double GetGraphPlotValue(System.Array _fullTransformArray, BriveTor.MarkerGraphType _markerGraphType, string _valueGraphTypeString)
@@ -476,7 +476,7 @@ namespace TELSAFEN
             // Get the transformation matrix and velocity and acceloration
             double[] _4x4TransformArray = new double[16];
 
-            double[] _fullTransformArray = this.am.GetPos4by4VelAccData2(_iFrame);
+            double[] _fullTransformArray = this.markerWrapObj.GetPos4by4VelAccData2(_iFrame);
             // Only the 4x4 transform is kept from the 28 values; the velocity and acceleration
             // data are dropped.
             System.Array.Copy(_fullTransformArray, 0, _4x4TransformArray, 0, 16);

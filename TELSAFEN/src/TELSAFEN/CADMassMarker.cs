@@ -150,24 +150,24 @@ namespace TELSAFEN
         private void PopulateWrapObject()
         {
 
-            System.Array _array;
-            double[] _array1;
+            System.Array _rFfF;
+            double[] _inertiaArrayf;
 
-            _array = new double[3];
+            _rFfF = new double[3];
             // A zero vector is sent first and then replaced by the center-of-gravity offset
             // further down.
-            this.wrapObj.SetrFfF(_array);
+            this.wrapObj.SetrFfF(_rFfF);
 
             this.wrapObj.SetMass(this.mass);
 
             // The order is Ixx, Iyy, Izz, Ixy, Ixz, Iyz, matching the order of the
             // ARMInertiaTensor constructor.
-            _array1 = new double[] { this.inertiaTensor.Ixx, this.inertiaTensor.Iyy, this.inertiaTensor.Izz, this.inertiaTensor.Ixy, this.inertiaTensor.Ixz, this.inertiaTensor.Iyz };
-            this.wrapObj.SetInertiaArrayf(_array1);
+            _inertiaArrayf = new double[] { this.inertiaTensor.Ixx, this.inertiaTensor.Iyy, this.inertiaTensor.Izz, this.inertiaTensor.Ixy, this.inertiaTensor.Ixz, this.inertiaTensor.Iyz };
+            this.wrapObj.SetInertiaArrayf(_inertiaArrayf);
 
-            _array = new double[] { this.cgVector.X, this.cgVector.Y, this.cgVector.Z };
+            _rFfF = new double[] { this.cgVector.X, this.cgVector.Y, this.cgVector.Z };
 
-            this.wrapObj.SetrFfF(_array);
+            this.wrapObj.SetrFfF(_rFfF);
         }
 
         protected override System.Array GetTransformArrayFromWrapObj(short _iFrame)

@@ -91,15 +91,15 @@ namespace TELSAFEN
             // click tries again.
             if (licenseManager.CheckLicense() && CheckValidAssembly())
             {
-                TextWriterTraceListener oTWTL = null;
+                TextWriterTraceListener traceListener = null;
                 try
                 {
                     // For Debug
                     string _strTracePath = TELSAFENGlobal.GetAddinCommonAppDataDir();
                     // File.CreateText overwrites solsaRen_debug.txt each time the add-in is first
                     // loaded.
-                    oTWTL = new System.Diagnostics.TextWriterTraceListener(System.IO.File.CreateText(_strTracePath + @"\solsaRen_debug.txt"));
-                    Trace.Listeners.Add(oTWTL);
+                    traceListener = new System.Diagnostics.TextWriterTraceListener(System.IO.File.CreateText(_strTracePath + @"\solsaRen_debug.txt"));
+                    Trace.Listeners.Add(traceListener);
                     Trace.WriteLine("LoadSolsaRenFirstTime");
 
                     TELSAFENGlobal.ARMotionPanel = new TelviTro.ARMotionPanel();
@@ -145,10 +145,10 @@ namespace TELSAFEN
                 catch (Exception ex)
                 {
                     // The log is released, so the next click can create it again.
-                    if (oTWTL != null)
+                    if (traceListener != null)
                     {
-                        Trace.Listeners.Remove(oTWTL);
-                        oTWTL.Close();
+                        Trace.Listeners.Remove(traceListener);
+                        traceListener.Close();
                     }
                     MessageBox.Show("Error in Loading SolsaRen :" + ex.ToString());
                 }
@@ -205,7 +205,7 @@ namespace TELSAFEN
         /// </summary>
         private bool CheckValidAssembly()
         {
-            bool result = false;
+            bool hasEmptyComponent = false;
             bool isValid = true;
             Part mainPart = Window.ActiveWindow.Document.MainPart;
             Component component;
@@ -216,12 +216,12 @@ namespace TELSAFEN
                 {
                     if (component.Content.Bodies.Count == 0 && component.Content.Components.Count == 0)
                     {
-                        result = true;
+                        hasEmptyComponent = true;
                         isValid = false;
                     }
                 }
             }
-            if (result)
+            if (hasEmptyComponent)
             {
                 MessageBox.Show("There is a component with no solids/design bodies in it.\nPlease remove it and then try SolsaRen");
             }

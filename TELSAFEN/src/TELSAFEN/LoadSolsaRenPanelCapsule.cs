@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
 using SpaceClaim.Api.V9.Extensibility;
-using copy = System.Windows.Forms.Clipboard;
 using File = System.IO.File;
 using SpaceClaim.Api.V9;
 

@@ -40,7 +40,7 @@ namespace TELSAFEN
 		public void ShowMarker(Matrix _matrix, double _scale)
 		{
 			double offset = 0.01;
-			float f1 = (float)3.0;
+			float lineWidth = 3.0f;
 
 			List<Primitive> graphics = new List<Primitive>();
 			Point pt1 = GetPositionOfMatrix(_matrix);
@@ -83,7 +83,7 @@ namespace TELSAFEN
 			// Width 3 goes on the parent graphic only. The child styles set no width, so the three
 			// axes take it from the parent.
 			style = new GraphicStyle();
-			style.LineWidth = f1;
+			style.LineWidth = lineWidth;
 			this.Rendering = Graphic.Create(style, null, listDrawables);
 		}
 
@@ -95,10 +95,10 @@ namespace TELSAFEN
 		public void ShowMarkers(Matrix _matrix1, Matrix _matrix2, double _scale)
 		{
 			double offset = 0.01;
-            float f1 = (float)2.0;
+            float firstLineWidth = 2.0f;
 
-			double offsetZ = 0.005;
-            float f2 = (float)3.0;
+			double secondOffset = 0.005;
+            float secondLineWidth = 3.0f;
 
 			Point pt1 = GetPositionOfMatrix(_matrix1);
 
@@ -121,28 +121,28 @@ namespace TELSAFEN
 			GraphicStyle style = new GraphicStyle();
 			style.LineColor = Color.Red;
 			style.FillColor = Color.Red;
-			style.LineWidth = f1;
+			style.LineWidth = firstLineWidth;
 			Graphic localLines1 = Graphic.Create(style, new List<Primitive>() { cp1 });
 
 			style = new GraphicStyle();
 			style.LineColor = Color.Green;
 			style.FillColor = Color.Green;
-			style.LineWidth = f1;
+			style.LineWidth = firstLineWidth;
 			Graphic localLines2 = Graphic.Create(style, new List<Primitive>() { cp2 });
 
 			style = new GraphicStyle();
 			style.LineColor = Color.Blue;
 			style.FillColor = Color.Blue;
-			style.LineWidth = f1;
+			style.LineWidth = firstLineWidth;
 			Graphic localLines3 = Graphic.Create(style, new List<Primitive>() { cp3 });
 
 			List<Graphic> listDrawables = new List<Graphic>() { localLines1, localLines2, localLines3 };
 
 			pt1 = GetPositionOfMatrix(_matrix2);
 
-			offsetMatrix1 = _matrix2 * Matrix.CreateTranslation(Vector.Create(offsetZ, 0, 0));
-			offsetMatrix2 = _matrix2 * Matrix.CreateTranslation(Vector.Create(0, offsetZ, 0));
-			offsetMatrix3 = _matrix2 * Matrix.CreateTranslation(Vector.Create(0, 0, offsetZ));
+			offsetMatrix1 = _matrix2 * Matrix.CreateTranslation(Vector.Create(secondOffset, 0, 0));
+			offsetMatrix2 = _matrix2 * Matrix.CreateTranslation(Vector.Create(0, secondOffset, 0));
+			offsetMatrix3 = _matrix2 * Matrix.CreateTranslation(Vector.Create(0, 0, secondOffset));
 
 			pt2 = GetPositionOfMatrix(offsetMatrix1);
 			pt3 = GetPositionOfMatrix(offsetMatrix2);
@@ -159,26 +159,25 @@ namespace TELSAFEN
 			style = new GraphicStyle();
 			style.LineColor = Color.Red;
 			style.FillColor = Color.Red;
-			style.LineWidth = f2;
+			style.LineWidth = secondLineWidth;
 			localLines1 = Graphic.Create(style, new List<Primitive>() { cp1 });
 
 			style = new GraphicStyle();
 			style.LineColor = Color.Green;
 			style.FillColor = Color.Green;
-			style.LineWidth = f2;
+			style.LineWidth = secondLineWidth;
 			localLines2 = Graphic.Create(style, new List<Primitive>() { cp2 });
 
 			style = new GraphicStyle();
 			style.LineColor = Color.Blue;
 			style.FillColor = Color.Blue;
-			style.LineWidth = f2;
+			style.LineWidth = secondLineWidth;
 			localLines3 = Graphic.Create(style, new List<Primitive>() { cp3 });
             listDrawables.Add(localLines1);
 			listDrawables.Add(localLines2);
 			listDrawables.Add(localLines3);
             // Each child graphic carries its own colour and width, so the parent needs no style.
-            style = null;
-            this.Rendering = Graphic.Create(style, null, listDrawables);
+            this.Rendering = Graphic.Create(null, null, listDrawables);
 		}
 
 		private Direction GetDirYFromMarker(Matrix _matrix)

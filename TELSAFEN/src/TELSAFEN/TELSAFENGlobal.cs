@@ -275,7 +275,7 @@ namespace TELSAFEN
         }
 
         /// <summary>
-        /// Also resets the cycle to the first colour. This must run before GetRandomColor, which
+        /// Also resets the cycle to the first colour. This must run before GetNextColor, which
         /// indexes this list.
         /// </summary>
         public static void PopulateColorList()
@@ -306,10 +306,10 @@ namespace TELSAFEN
         }
 
         /// <summary>
-        /// Not random: it cycles through the list in order. The index wraps to 0 after the 20th
+        /// Cycles through the list in order. The index wraps to 0 after the 20th
         /// colour (Violet). Gray is returned if the index is 20 or more.
         /// </summary>
-        public static System.Drawing.Color GetRandomColor()
+        public static System.Drawing.Color GetNextColor()
         {
             System.Drawing.Color color = System.Drawing.Color.Gray;
 
