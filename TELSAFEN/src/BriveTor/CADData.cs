@@ -157,21 +157,21 @@ namespace BriveTor
             simulation.ResumeSimulation();
             try
             {
-                int iFrame = simSettings.No_Of_Frames;
+                int noOfFrames = simSettings.No_Of_Frames;
                 double time_Start = simSettings.Time_Start, time_End = simSettings.Time_End;
                 double totalTime = time_End - time_Start;
                 // Frames are spread evenly and include both ends. Example: 0 to 2 s over 5 frames
                 // gives steps of 0.5 s. A single frame is at time_Start.
-                double incrTime = iFrame > 1 ? totalTime / (iFrame - 1) : 0.0;
+                double incrTime = noOfFrames > 1 ? totalTime / (noOfFrames - 1) : 0.0;
                 double currTime = 0;
                 double currForceMag = 0;
                 Array forceTorqueArray;
 
-                if (iFrame > 0)
+                if (noOfFrames > 0)
                 {
                     // Frames are 1-based. The short counter limits this to 32767 frames; the loop
                     // stops there before i would wrap round.
-                    for (short i = 1; i > 0 && i <= iFrame; i++)
+                    for (short i = 1; i > 0 && i <= noOfFrames; i++)
                     {
                         if (simulation.CheckFrame(i))
                         {

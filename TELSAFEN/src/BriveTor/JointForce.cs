@@ -24,28 +24,28 @@ namespace BriveTor
         #region GetEquation()
         public override string GetEquation()
         {
-            string msg = "";
-            double tempRadians;
+            string equationStr = "";
+            double offsetRad;
             switch (jointInputValueType)
             {
                 case JointInputValueType.Constant:
-                    msg = TELSAFEN.CADSession.GetValidString(this.m_value);
+                    equationStr = TELSAFEN.CADSession.GetValidString(this.m_value);
                     break;
                 case JointInputValueType.Periodic:
                     // The offset is held in degrees and becomes a radian phase. For example,
                     // amplitude 10, frequency 2 and offset 180 give 10*sin(2*pi*2*time-3.14159…).
-                    tempRadians = TELSAFEN.CADSession.ConvertDegreeToRadians(offset);
-                    msg = TELSAFEN.CADSession.GetValidString(amplitude) + "*sin(2*pi*" + TELSAFEN.CADSession.GetValidString(frequency)
-                            + "*time-" + TELSAFEN.CADSession.GetValidString(tempRadians) + ")";
+                    offsetRad = TELSAFEN.CADSession.ConvertDegreeToRadians(offset);
+                    equationStr = TELSAFEN.CADSession.GetValidString(amplitude) + "*sin(2*pi*" + TELSAFEN.CADSession.GetValidString(frequency)
+                            + "*time-" + TELSAFEN.CADSession.GetValidString(offsetRad) + ")";
                     break;
                 case JointInputValueType.Equation:
-                    msg = equation;
+                    equationStr = equation;
                     break;
                 // Any other input type yields an empty equation string.
                 default:
                     break;
             }
-            return msg;
+            return equationStr;
         }
         #endregion
 
@@ -135,7 +135,7 @@ namespace BriveTor
                 // The counter is short because the per-frame reader takes a short frame number. Frames
                 // are numbered from 1, and the loop stops at 32767 before the counter would wrap round.
                 short i = 1;
-                double jointConstraint = 0.0;
+                double forceTorquePlotValue = 0.0;
 
                 if (noOfFrames > 0)
                 {
@@ -147,8 +147,8 @@ namespace BriveTor
                         {
                             time = start + (step * (i - 1)); // time after each frame
                             System.Array arrayData = GetForceTorqueArrayFromWrapObject(i);
-                            jointConstraint = GetJointForceTorquePlotValue(arrayData, _jointGraphType, _valueGraphTypeString);
-                            graphDictionary.Add(time, jointConstraint);
+                            forceTorquePlotValue = GetJointForceTorquePlotValue(arrayData, _jointGraphType, _valueGraphTypeString);
+                            graphDictionary.Add(time, forceTorquePlotValue);
                         }
                     }
                 }

@@ -14,7 +14,7 @@ namespace BriveTor
         protected string label;       // Name of JointInput
         protected bool isEnabled;     // Flag to indicate if the JointInput is an active constraint
         protected double m_value; // Value of the JointInput
-        protected CADJoint ac;      // Parent CADJoint
+        protected CADJoint parentJoint;      // Parent CADJoint
         protected CADMarker cadMarker1;     // Marker1 for JointInput
         protected CADMarker cadMarker2;     // Marker2 for JointInput
 
@@ -55,11 +55,11 @@ namespace BriveTor
         {
             get
             {
-                return ac;
+                return parentJoint;
             }
             set
             {
-                ac = value;
+                parentJoint = value;
             }
         }
         public CADMarker CADMarker1
@@ -104,9 +104,9 @@ namespace BriveTor
 		private void PopulateCADMarker1()
 		{
             cadMarker1 = new CADMarker();
-			cadMarker1.ParentCADAnyPart = ac.CADAnyPart1;        // Assigning Modified Parent to Marker
+			cadMarker1.ParentCADAnyPart = parentJoint.CADAnyPart1;        // Assigning Modified Parent to Marker
 
-            cadMarker1.TransMatrixf = ac.CADMarker1.TransMatrixf;
+            cadMarker1.TransMatrixf = parentJoint.CADMarker1.TransMatrixf;
             cadMarker1.PopulateCADItem();
 		}
 		/// <summary>
@@ -116,9 +116,9 @@ namespace BriveTor
 		private void PopulateCADMarker2()
 		{
             cadMarker2 = new CADMarker();
-			cadMarker2.ParentCADAnyPart = ac.CADAnyPart2;
+			cadMarker2.ParentCADAnyPart = parentJoint.CADAnyPart2;
 
-            cadMarker2.TransMatrixf = ac.CADMarker2.TransMatrixf;
+            cadMarker2.TransMatrixf = parentJoint.CADMarker2.TransMatrixf;
             cadMarker2.PopulateCADItem();
 		}
 

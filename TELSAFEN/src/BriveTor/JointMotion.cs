@@ -308,11 +308,11 @@ namespace BriveTor
                 _inputGraph.PlotPoints = new List<PlotPoint>();
                 XmlNode _xNode, _yNode;
                 double _time, _value;
-                foreach (XmlNode _planePoint in _plotData)
+                foreach (XmlNode _plotPoint in _plotData)
                 {
-                    _xNode = _planePoint.ChildNodes[0];
+                    _xNode = _plotPoint.ChildNodes[0];
                     _time = CADSession.GetValidDoubleFromString(_xNode.InnerText);
-                    _yNode = _planePoint.ChildNodes[1];
+                    _yNode = _plotPoint.ChildNodes[1];
                     _value = CADSession.GetValidDoubleFromString(_yNode.InnerText);
 
                     _inputGraph.PlotPoints.Add(new PlotPoint(_time, _value));

@@ -112,14 +112,14 @@ namespace BriveTor
 
             try
             {
-                int iterations_Step = simSettings.No_Of_Frames;
+                int noOfFrames = simSettings.No_Of_Frames;
                 double timeStart = simSettings.Time_Start;
                 double timeEnd = simSettings.Time_End;
-                double tbeta = (timeEnd - timeStart);
+                double totalTime = (timeEnd - timeStart);
 
                 // Frames are spaced evenly with both ends included, e.g. 0 to 2 s over 5 frames gives
                 // dt 0.5 and times 0, 0.5, 1, 1.5, 2. A single frame is at the start time.
-                double dt = iterations_Step > 1 ? tbeta / (iterations_Step - 1) : 0.0;
+                double dt = noOfFrames > 1 ? totalTime / (noOfFrames - 1) : 0.0;
 
                 double actual_sweptTime = 0.0;
 
@@ -127,9 +127,9 @@ namespace BriveTor
                 // GetForceTorqueData as short, so the loop stops at 32767 before it would wrap round.
                 short i = 1;
                 double joint_DamperTorque = 0.0;
-                if (iterations_Step > 0)
+                if (noOfFrames > 0)
                 {
-                    for (; i > 0 && i <= iterations_Step; i++)
+                    for (; i > 0 && i <= noOfFrames; i++)
                     {
                         if (sim.CheckFrame(i))
                         {

@@ -25,8 +25,7 @@ namespace BriveTor
         public override string GetEquation()
         {
             double offset_Radian = TELSAFEN.CADSession.ConvertDegreeToRadians(offset);
-            double m_value_Radian = m_value;
-            return TELSAFEN.CADSession.GetValidString(m_value_Radian) + "*(angleIJz(self) - " + TELSAFEN.CADSession.GetValidString(offset_Radian) + ")";
+            return TELSAFEN.CADSession.GetValidString(m_value) + "*(angleIJz(self) - " + TELSAFEN.CADSession.GetValidString(offset_Radian) + ")";
         }
 
         public void PopulateCADItem()
@@ -109,22 +108,22 @@ namespace BriveTor
 
             try
             {
-                int iterations_Step = simSettings.No_Of_Frames;
+                int noOfFrames = simSettings.No_Of_Frames;
                 double timeStart = simSettings.Time_Start;
                 double timeEnd = simSettings.Time_End;
-                double tbeta = (timeEnd - timeStart);
+                double totalTime = (timeEnd - timeStart);
 
                 // Frame times include both ends evenly, e.g. 0 to 1 s over 3 frames gives 0, 0.5, 1; a
                 // single frame is at the start time.
-                double dt = iterations_Step > 1 ? tbeta / (iterations_Step - 1) : 0.0;
+                double dt = noOfFrames > 1 ? totalTime / (noOfFrames - 1) : 0.0;
 
                 double actual_sweptTime = 0.0;
 
                 short i = 1;
-                double joint_DamperTorque = 0.0;
-                if (iterations_Step > 0)
+                double joint_SpringTorque = 0.0;
+                if (noOfFrames > 0)
                 {
-                    for (; i > 0 && i <= iterations_Step; i++)
+                    for (; i > 0 && i <= noOfFrames; i++)
                     {
                         if (sim.CheckFrame(i))
                         {
@@ -132,10 +131,10 @@ namespace BriveTor
 
                             System.Array forceTorqueArray = GetForceTorqueArrayFromWrapObject(i);
 
-                            joint_DamperTorque = GetJointForceTorquePlotValue(forceTorqueArray, _jointGraphType, _valueGraphTypeString);
+                            joint_SpringTorque = GetJointForceTorquePlotValue(forceTorqueArray, _jointGraphType, _valueGraphTypeString);
 
                             // Duplicate time keys would make Add throw.
-                            graphdata.Add(actual_sweptTime, joint_DamperTorque);
+                            graphdata.Add(actual_sweptTime, joint_SpringTorque);
 
                         }
 

@@ -30,18 +30,18 @@ namespace BriveTor {
         /// </summary>
         public override string GetEquation() {
             string equation = "";
-            double normalized_value, normalized_amplitude, normalized_offset;
+            double value_Radian, amplitude_Radian, offset_Radian;
 
             switch (jointInputValueType) {
                 case JointInputValueType.Constant:
-                    normalized_value = CADSession.ConvertDegreeToRadians(m_value);
-                    equation = CADSession.GetValidString(normalized_value) + "*time";
+                    value_Radian = CADSession.ConvertDegreeToRadians(m_value);
+                    equation = CADSession.GetValidString(value_Radian) + "*time";
                     break;
 
                 case JointInputValueType.Periodic:
-                    normalized_amplitude = CADSession.ConvertDegreeToRadians(amplitude);
-                    normalized_offset = CADSession.ConvertDegreeToRadians(offset);
-                    equation = CADSession.GetValidString(normalized_amplitude) + "*sin(2*pi*" + CADSession.GetValidString(frequency) + "*time-" + CADSession.GetValidString(normalized_offset) + ")";
+                    amplitude_Radian = CADSession.ConvertDegreeToRadians(amplitude);
+                    offset_Radian = CADSession.ConvertDegreeToRadians(offset);
+                    equation = CADSession.GetValidString(amplitude_Radian) + "*sin(2*pi*" + CADSession.GetValidString(frequency) + "*time-" + CADSession.GetValidString(offset_Radian) + ")";
                     break;
 
                 case JointInputValueType.Equation:
@@ -199,37 +199,37 @@ namespace BriveTor {
         /// combining linear ramp into one equation.
         /// </summary>
         private string GetInputGraphEquationCombinedLinearRamp() {
-            double m = 1000;
+            double steepness = 1000;
             string equation = "";
-            string equationPart1, equationPart2;
+            string x1, x2;
             int size = inputGraph.PlotPoints.Count;
             for (int i = 1; i < size; i++) {
                 string t;
                 double t1 = inputGraph.PlotPoints[i - 1].X;
-                equationPart1 = CADSession.GetValidString(t1);
+                x1 = CADSession.GetValidString(t1);
                 double t2 = inputGraph.PlotPoints[i].X;
-                equationPart2 = CADSession.GetValidString(t2);
+                x2 = CADSession.GetValidString(t2);
 
-                double normalized_y1 = inputGraph.PlotPoints[i - 1].Y;
-                string valid_string1 = CADSession.GetValidString(normalized_y1);
-                double normalized_y2 = inputGraph.PlotPoints[i].Y;
-                string valid_string2 = CADSession.GetValidString(normalized_y2);
+                double y1 = inputGraph.PlotPoints[i - 1].Y;
+                string valid_string1 = CADSession.GetValidString(y1);
+                double y2 = inputGraph.PlotPoints[i].Y;
+                string valid_string2 = CADSession.GetValidString(y2);
 
                 
                 if (i == 1) {
                     equation = "((";
                 }
                 if (i < size ) {
-                    equation = equation + "(((1/pi)*(arctan(" + m + "*(time - " + equationPart1 + 
-                        ")) - arctan(" + m + "*(time - " + equationPart2 +"))))*(((" +valid_string2 +" - " + valid_string1 + ")/(" + equationPart2 +" - " + equationPart1 + "))*(time - " + equationPart1 + ") + " + valid_string1 + "))";
+                    equation = equation + "(((1/pi)*(arctan(" + steepness + "*(time - " + x1 + 
+                        ")) - arctan(" + steepness + "*(time - " + x2 +"))))*(((" +valid_string2 +" - " + valid_string1 + ")/(" + x2 +" - " + x1 + "))*(time - " + x1 + ") + " + valid_string1 + "))";
                     equation += "+";
                 }
 
                 if(i == size - 1){ 
                     t = CADSession.GetValidString(inputGraph.PlotPoints[i].X + 1000);
-                    equationPart1 = equationPart2;
+                    x1 = x2;
                     valid_string1 = valid_string2;
-                    equation = equation + "(((1/pi)*(arctan(" + m + "*(time - " + equationPart1 + ")) - arctan(" + m + "*(time - " + t + "))))*(((" + valid_string2 + " - " + valid_string1 + ")/(" + t + " - " + equationPart1 + "))*(time - " + equationPart1 + ") + " + valid_string1 + "))";
+                    equation = equation + "(((1/pi)*(arctan(" + steepness + "*(time - " + x1 + ")) - arctan(" + steepness + "*(time - " + t + "))))*(((" + valid_string2 + " - " + valid_string1 + ")/(" + t + " - " + x1 + "))*(time - " + x1 + ") + " + valid_string1 + "))";
                     equation += ")*pi/180.0d)";
                 }
             }
@@ -245,9 +245,9 @@ namespace BriveTor {
             int size = inputGraph.PlotPoints.Count;
             for (int i = 0; i < size; i++) {
                 double time = inputGraph.PlotPoints[i].X;
-                double normalized_y = inputGraph.PlotPoints[i].Y;
+                double y = inputGraph.PlotPoints[i].Y;
 
-                equation = equation + "," + CADSession.GetValidString(time) + "," + CADSession.GetValidString(CADSession.ConvertDegreeToRadians(normalized_y));
+                equation = equation + "," + CADSession.GetValidString(time) + "," + CADSession.GetValidString(CADSession.ConvertDegreeToRadians(y));
             }
             equation += ")";
             return equation;

@@ -43,7 +43,6 @@ namespace BriveTor
         public override string GetEquation()
         {
             string equationStr = "";
-            Double amplitudeRad;
             Double offsetRad;
              
             switch(this.jointInputValueType)
@@ -57,10 +56,9 @@ namespace BriveTor
                 // "90*sin(2*pi*2*time-0)".
                 case JointInputValueType.Periodic:
                     {
-                         amplitudeRad = this.amplitude;
                          offsetRad = TELSAFEN.CADSession.ConvertDegreeToRadians(this.offset);
 
-                          equationStr = TELSAFEN.CADSession.GetValidString(amplitudeRad) + "*sin(2*pi*" 
+                          equationStr = TELSAFEN.CADSession.GetValidString(this.amplitude) + "*sin(2*pi*" 
                               + TELSAFEN.CADSession.GetValidString(this.frequency) + "*time-" + TELSAFEN.CADSession.GetValidString(offsetRad) + ")";
                     }
                     break;

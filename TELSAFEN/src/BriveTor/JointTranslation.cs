@@ -132,7 +132,7 @@ namespace BriveTor
 		
 		internal override Dictionary<double, double> GetPlotData(JointGraphType _jointGraphType, string _valueGraphTypeString)
 		{
-			Dictionary<double, double> anArray = new Dictionary<double, double>();
+			Dictionary<double, double> plotData = new Dictionary<double, double>();
 			CADSession cadSession = this.parentCADJoint.ParentCADAssembly.CADSession;
 			Simulation simulation = cadSession.CADAssembly.Simulation;
 			SimulationSettings simulationSettings = cadSession.CADAssembly.SimulationSettings;
@@ -166,7 +166,7 @@ namespace BriveTor
 							forceTorquePlotValue = GetJointForceTorquePlotValue(array, _jointGraphType, _valueGraphTypeString);
 							// Keys are times, so two frames that produce the same time would throw on
 							// Add.
-							anArray.Add(time, forceTorquePlotValue);
+							plotData.Add(time, forceTorquePlotValue);
 						}
 					}
 				}
@@ -175,7 +175,7 @@ namespace BriveTor
 			{
 				simulation.SuspendSimulation();
 			}
-			return anArray;
+			return plotData;
 		}
 
 		protected override Array GetForceTorqueArrayFromWrapObject(short _iFrame)
@@ -203,7 +203,7 @@ namespace BriveTor
 			double steepness = 1000;
 			string allRampsString = "";
 			{
-				string x1, x2, y1, y2, y2Offset;
+				string x1, x2, y1, y2, xEnd;
 				// Fewer than two points yields an empty string.
 				int len = inputGraph.PlotPoints.Count;
 				for (int i = 1; i < len; i++)
@@ -228,11 +228,11 @@ namespace BriveTor
 					// units, so the input does not fall back to zero after the final point.
 					if (i == len - 1)
 					{
-						y2Offset = CADSession.GetValidString(inputGraph.PlotPoints[i].X + 1000);
+						xEnd = CADSession.GetValidString(inputGraph.PlotPoints[i].X + 1000);
 						x1 = CADSession.GetValidString(inputGraph.PlotPoints[i].X);
 						y1 = CADSession.GetValidString(inputGraph.PlotPoints[i].Y);
 						y2 = CADSession.GetValidString(inputGraph.PlotPoints[i].Y);
-						allRampsString = allRampsString + "(((1/pi)*(arctan(" + steepness + "*(time - " + x1 + ")) - arctan(" + steepness + "*(time - " + y2Offset + "))))*(((" + y2 + " - " + y1 + ")/(" + y2Offset + " - " + x1 + "))*(time - " + x1 + ") + " + y1 + "))";
+						allRampsString = allRampsString + "(((1/pi)*(arctan(" + steepness + "*(time - " + x1 + ")) - arctan(" + steepness + "*(time - " + xEnd + "))))*(((" + y2 + " - " + y1 + ")/(" + xEnd + " - " + x1 + "))*(time - " + x1 + ") + " + y1 + "))";
 						allRampsString = allRampsString + ")";
 					}
 				}
