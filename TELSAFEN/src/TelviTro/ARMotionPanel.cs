@@ -50,9 +50,9 @@ namespace TelviTro
             mnuJointInput.MenuItems.Add(menuItem);
 
             mnuMassInertiaProperties = new ContextMenu();
-            MenuItem deltaMenuItem = new MenuItem("Properties");
-            deltaMenuItem.Click += new EventHandler(setMassInertiaProperties_Click);
-            mnuMassInertiaProperties.MenuItems.Add(deltaMenuItem);
+            MenuItem propertiesMenuItem = new MenuItem("Properties");
+            propertiesMenuItem.Click += new EventHandler(setMassInertiaProperties_Click);
+            mnuMassInertiaProperties.MenuItems.Add(propertiesMenuItem);
 
             mnuMarkerTrace = new ContextMenu();
             MenuItem itemEnableTrace = new MenuItem();
@@ -81,12 +81,12 @@ namespace TelviTro
             HideAllUserControls();
         }
 
-        void EnableAllPlaybackButtons(bool _bool)
+        void EnableAllPlaybackButtons(bool _enable)
         {
-            EnablePlayBButtons(_bool);
-            EnableStopButton(_bool);
-            EnablePlayFButtons(_bool);
-            EnableRecordButton(_bool);
+            EnablePlayBButtons(_enable);
+            EnableStopButton(_enable);
+            EnablePlayFButtons(_enable);
+            EnableRecordButton(_enable);
         }
 
 
@@ -224,13 +224,13 @@ namespace TelviTro
         }
 
 
-        void EnableAllControls(bool _bool)
+        void EnableAllControls(bool _enable)
         {
-            browserTree.Enabled = _bool;
-            propertyGrid1.Visible = _bool;
-            toolStrip1.Enabled = _bool;
-            toolStrip2.Enabled = _bool;
-            lblStatus.Visible = _bool;
+            browserTree.Enabled = _enable;
+            propertyGrid1.Visible = _enable;
+            toolStrip1.Enabled = _enable;
+            toolStrip2.Enabled = _enable;
+            lblStatus.Visible = _enable;
         }
 
         private void cmdUpdate_Click(object sender, EventArgs e)
@@ -658,9 +658,9 @@ namespace TelviTro
                 // stopped.
                 while (isNotdone && !simulationBackgroundWorker.CancellationPending)
                 {
-                    if (arm2Simulation.CheckFrame((short)arm2cFrame))
+                    if (arm2Simulation.CheckFrame(arm2cFrame))
                     {
-                        arm2Simulation.PopulateSimData((short)arm2cFrame);
+                        arm2Simulation.PopulateSimData(arm2cFrame);
                         arm2cFrame++;
                     }
                     else
@@ -669,7 +669,7 @@ namespace TelviTro
                         {
                             Thread.Sleep(millisecondsSleep);
                         }
-                        else if (!arm2Simulation.CheckFrame((short)arm2cFrame))
+                        else if (!arm2Simulation.CheckFrame(arm2cFrame))
                         {
                             isNotdone = false;
                         }
@@ -1045,18 +1045,18 @@ namespace TelviTro
             timer.Start();
         }
 
-        void ShowPlayFButtons(bool _bool)
+        void ShowPlayFButtons(bool _show)
         {
-            cmdPlayF.Checked = _bool;
-            cmdPlayFF.Enabled = !_bool;
-            cmdStepF.Enabled = !_bool;
+            cmdPlayF.Checked = _show;
+            cmdPlayFF.Enabled = !_show;
+            cmdStepF.Enabled = !_show;
         }
 
-        void ShowPlayBButtons(bool _bool)
+        void ShowPlayBButtons(bool _show)
         {
-            cmdPlayB.Checked = _bool;
-            cmdPlayBB.Enabled = !_bool;
-            cmdStepB.Enabled = !_bool;
+            cmdPlayB.Checked = _show;
+            cmdPlayBB.Enabled = !_show;
+            cmdStepB.Enabled = !_show;
         }
 
         private void cmdStepF_Click(object sender, EventArgs e)
@@ -1213,27 +1213,27 @@ namespace TelviTro
             }
         }
 
-        void EnablePlayBButtons(bool _bool)
+        void EnablePlayBButtons(bool _enable)
         {
-            cmdPlayB.Enabled = _bool;
-            cmdPlayBB.Enabled = _bool;
-            cmdStepB.Enabled = _bool;
+            cmdPlayB.Enabled = _enable;
+            cmdPlayBB.Enabled = _enable;
+            cmdStepB.Enabled = _enable;
         }
 
-        void EnableStopButton(bool _bool)
+        void EnableStopButton(bool _enable)
         {
-            cmdStop.Enabled = _bool;
+            cmdStop.Enabled = _enable;
         }
-        void EnableRecordButton(bool _bool)
+        void EnableRecordButton(bool _enable)
         {
-            cmdRecord.Enabled = _bool;
+            cmdRecord.Enabled = _enable;
         }
 
-        void EnablePlayFButtons(bool _bool)
+        void EnablePlayFButtons(bool _enable)
         {
-            cmdPlayF.Enabled = _bool;
-            cmdPlayFF.Enabled = _bool;
-            cmdStepF.Enabled = _bool;
+            cmdPlayF.Enabled = _enable;
+            cmdPlayFF.Enabled = _enable;
+            cmdStepF.Enabled = _enable;
         }
 
         /// <summary>

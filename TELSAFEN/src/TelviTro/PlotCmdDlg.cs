@@ -349,23 +349,23 @@ namespace TelviTro
 		private void AddTorqueZNode(TreeNode _nodeJointInput)
 		{
 			// Create TorqueZ Node
-			TreeNode childNodeX = new TreeNode("TorqueZ");
-			childNodeX.Tag = new GraphPlot();  // Give new graphplot to be updated later when clicked
-			childNodeX.ImageIndex = 3; //"uncheck.png";
-			childNodeX.SelectedImageIndex = 3;
+			TreeNode torqueZNode = new TreeNode("TorqueZ");
+			torqueZNode.Tag = new GraphPlot();  // Give new graphplot to be updated later when clicked
+			torqueZNode.ImageIndex = 3; //"uncheck.png";
+			torqueZNode.SelectedImageIndex = 3;
 
-			_nodeJointInput.Nodes.Add(childNodeX);
+			_nodeJointInput.Nodes.Add(torqueZNode);
 		}
 
 		private void AddForceZNode(TreeNode _nodeJointInput)
 		{
 			// Create ForceZ Node
-			TreeNode childNodeX = new TreeNode("ForceZ");
-			childNodeX.Tag = new GraphPlot();  // Give new graphplot to be updated later when clicked
-			childNodeX.ImageIndex = 3;//"uncheck.png";
-			childNodeX.SelectedImageIndex = 3;
+			TreeNode forceZNode = new TreeNode("ForceZ");
+			forceZNode.Tag = new GraphPlot();  // Give new graphplot to be updated later when clicked
+			forceZNode.ImageIndex = 3;//"uncheck.png";
+			forceZNode.SelectedImageIndex = 3;
 
-			_nodeJointInput.Nodes.Add(childNodeX);
+			_nodeJointInput.Nodes.Add(forceZNode);
 		}
 
 		/// <summary>

@@ -281,8 +281,7 @@ namespace TelviTro
                 switch (activeJointInputValueType)
                 {
                     case JointInputValueType.Constant:
-                        double tmpVal = Convert.ToDouble(txtConstantValue.Text.Trim());
-                        jointInput.Value = tmpVal;
+                        jointInput.Value = Convert.ToDouble(txtConstantValue.Text.Trim());
                         // Only the local preset is cleared. The joint's JointInputEquationType is
                         // not written in this branch.
                         jointInputEquationType = JointInputEquationType.None;

@@ -739,8 +739,7 @@ namespace TelviTro
                 {
                     case JointInputValueType.Constant:
 
-                        double _motionValue = Convert.ToDouble(txtConstantValue.Text.Trim());
-                        jointInput.Value = _motionValue;
+                        jointInput.Value = Convert.ToDouble(txtConstantValue.Text.Trim());
                         jointInputEquationType = JointInputEquationType.None;
                         break;
 
