@@ -159,7 +159,7 @@ namespace BriveTor
                 double _totalDeltaTime = Time_End - Time_Start;
                 // With 0 to 2 s over 5 frames the step is 0.5 s, giving points at 0, 0.5, 1, 1.5 and
                 // 2. A single frame has no step and is plotted at the start time.
-                double _stepTime = No_of_Frames > 1 ? (double)_totalDeltaTime/(double)(No_of_Frames-1) : 0.0;    // 'No_of_Frames-1' because there are 2 Boundary Points AND 'No_of_Frames-1' number of steps.
+                double _stepTime = No_of_Frames > 1 ? _totalDeltaTime/(double)(No_of_Frames-1) : 0.0;    // 'No_of_Frames-1' because there are 2 Boundary Points AND 'No_of_Frames-1' number of steps.
 
                 double _timeStamp = 0.0;    // Current Time Stamp of the Frame.
                 // The frame index is a short, so the loop stops at frame 32767 before it would wrap
